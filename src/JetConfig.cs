@@ -1,0 +1,23 @@
+using UnityEngine;
+
+[System.Serializable]
+public class JetConfig : MonoBehaviour
+{
+	//flight dynamics
+    public float kMaxThrust = 50000; // Newtons
+    /// <summary>
+    /// Throttle fraction at start. It matches the 0.15 idle threshold JetEngine uses for the light.
+    /// </summary>
+    public float DefaultThrust = (float)0.15;
+    public float initalVelocity = 63.45f;
+    public float BankSpeed = (float)3000;
+    public float areaC = 38;
+    /// <summary>
+    /// Together with liftCoffMax and dragGear, these are dimensionless coefficients.
+    /// </summary>
+    public float dragCoff = (float)0.0205; // coefficient-drag-at-zero-lift
+	public float dragGear =  (float)0.08; // additional drag when theres stuff hanging out the jet
+	public float liftCoffMax = (float)0.052; // coefficient of lift
+	public bool  stealth = false;
+    public bool  helicopter = false;	
+}
