@@ -160,9 +160,9 @@ public class Flyer : MonoBehaviour{
 				//plane will fall if there is not enough speed
                 if(!(Flyer.speed >= 595)) 
                   {
-                   if(sensorfront.uv==0 && sensorrear.ux==1) {transform.Rotate(Time.deltaTime * 20, 0, 0);}
-                   if(sensorfront.uv==1 && sensorrear.ux==0) {transform.Rotate(Time.deltaTime * -20, 0, 0);}
-                   if(sensorfrontup.uw==1) {transform.Rotate(Time.deltaTime * -20, 0, 0);}
+                   if(sensorfront.triggered==0 && sensorrear.triggered==1) {transform.Rotate(Time.deltaTime * 20, 0, 0);}
+                   if(sensorfront.triggered==1 && sensorrear.triggered==0) {transform.Rotate(Time.deltaTime * -20, 0, 0);}
+                   if(sensorfrontup.triggered==1) {transform.Rotate(Time.deltaTime * -20, 0, 0);}
                    // Below 595 the nose follows the sensor contacts and the plane sinks steadily
                    // while airborne.
                    if( groundtrigger.triggered == 0) {transform.Translate(0, pseudogravitation*Time.deltaTime/10, 0);}

@@ -79,6 +79,7 @@ public class MainScript : MonoBehaviour {
     float inertiaDuration = 0.5f;
 
     public static bool paused;
+    public bool disablePause;
 
     public GameObject WinGUI;
     public GUIText WinMsg;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MenuHelp : MonoBehaviour {
+	
+	public void StartHelp() {
+	}
+}

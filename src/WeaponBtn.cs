@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class WeaponBtn : MonoBehaviour {
+	
+	public void WeaponGUIState() {
+	}
+}

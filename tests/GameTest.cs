@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts as a fresh run of the game would: the scripts' static fields back at their
+/// first values and the engine stand-in cleared.
+/// </summary>
+public abstract class GameTest
+{
+    static readonly List<(FieldInfo, object)> firstValues = typeof(MainScript).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly && !f.FieldType.IsGenericType)
+        .Select(f => (f, f.GetValue(null))).ToList();
+
+    protected GameTest()
+    {
+        foreach ((FieldInfo field, object value) in firstValues) field.SetValue(null, value);
+        EngineHost.Reset();
+    }
+
+    protected static FlightScene Flight(int level, string mission)
+    {
+        FlightScene scene = FlightScene.Build(level, mission);
+        EngineHost.StartScene();
+        return scene;
+    }
+
+    protected static Vector2 Centre(GameObject element)
+    {
+        Rect r = ((GUIElement)element.GetComponent(typeof(GUIElement))).GetScreenRect();
+        return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+    }
+
+    // A touch that begins at the point, is held for a frame and ends.
+    protected static void Tap(Vector2 point)
+    {
+        Input.touches = new[] { new Touch(point, TouchPhase.Began) };
+        EngineHost.Frame();
+        Input.touches = new[] { new Touch(point, TouchPhase.Ended) };
+        EngineHost.Frame();
+        Input.touches = new Touch[0];
+    }
+
+    protected static void Tap(GameObject element) { Tap(Centre(element)); }
+}
