@@ -117,7 +117,7 @@ namespace UnityEngine
             double d = radians * 180.0 / Math.PI % 360.0;
             if (d < 0) d += 360.0;
             if (d >= 359.9999) d = 0;
-            return (float)d;
+            return (float)(d + 0.0);
         }
 
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
