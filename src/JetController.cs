@@ -1168,7 +1168,6 @@ public class JetController : MonoBehaviour
 				if ((bool)(UnityEngine.Object)moveJoystick)
 				{
 					Vector2 stickPosition = new Vector2(Joystick.position.x, Joystick.position.y);
-					// Both axes test stick y, so pure sideways stick input gives no roll.
 					if ((double)stickPosition.y != 0.0)
 					{
 						acceleration.x = stickPosition.y / 2.5f;
@@ -1177,7 +1176,7 @@ public class JetController : MonoBehaviour
 					{
 						acceleration.x = 0;
 					}
-					if ((double)stickPosition.y != 0.0)
+					if ((double)stickPosition.x != 0.0)
 					{
 						acceleration.y = (0f - stickPosition.x) / 2.5f;
 					}

@@ -78,6 +78,13 @@ namespace UnityEngine
             else rotation = Quaternion.Euler(eulerAngles) * rotation;
         }
 
+        // Turns forward toward the target with no roll.
+        public void LookAt(Transform target)
+        {
+            Vector3 d = (target.position - position).normalized;
+            rotation = Quaternion.Euler((float)(System.Math.Asin(-d.y) * 180 / System.Math.PI), (float)(System.Math.Atan2(d.x, d.z) * 180 / System.Math.PI), 0);
+        }
+
         internal override Component CopyTo(GameObject target) { return target.transform; }
     }
 }
