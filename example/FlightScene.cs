@@ -147,7 +147,7 @@ public class FlightScene
         GameObject cam = Obj("Main Camera", rig, "MainCamera", Vector3.zero);
         jc.MainCamera = Add<Camera>(cam);
         Add<OrbitCamera>(cam).enabled = false;
-        Add<AudioSource>(cam);
+        Sound(cam, "waiting");
 
         GameObject hud = Obj("HUD", cam, "Untagged", new Vector3(0, 0, 1));
         HUDScript hs = Add<HUDScript>(hud);
@@ -270,6 +270,7 @@ public class FlightScene
         joystick = Button("Joystick", gui, -300, -250, 150);
         Joystick stick = Add<Joystick>(joystick);
         weaponTitle = Label("WeaponTitle", gui, "", 300, 200);
+        weaponBtn.GetComponent<WeaponBtn>().weaponTitle = weaponTitle;
         GUIText wiresMissed = Label("WiresMissed", gui, "Missed the wires!", 0, 0);
         wiresMissed.gameObject.active = false;
         l.wireMissedTxt = wiresMissed;

@@ -802,13 +802,12 @@ public class JetController : MonoBehaviour
 	public virtual void CycleWeaponGroupNextWeapon()
 	{
 		weaponIndex++;
-		// The index may run to weapons.length + 1 before wrapping. This method reads
-		// weapons[weaponIndex] without the −1 offset used by the other accessors.
+		// The index may run to weapons.length + 1 before wrapping.
 		if (weaponIndex > weapons.length + 1)
 		{
 			weaponIndex = 1;
 		}
-		int realIndex = weaponIndex;
+		int realIndex = weaponIndex - 1;
 		print(RuntimeServices.op_Addition(" weapons[realIndex]", realIndex));
 		object groupObject = weapons[realIndex];
 		if (!(groupObject is Array))

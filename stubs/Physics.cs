@@ -180,7 +180,8 @@ namespace UnityEngine
             foreach (Collider c in Colliders())
             {
                 float d = c.Cast(ray, inflate);
-                if (d < 0 || d > maxDistance || d >= best) continue;
+                // A cast that starts inside a collider does not hit it.
+                if (d <= 0 || d > maxDistance || d >= best) continue;
                 best = d;
                 hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
             }
