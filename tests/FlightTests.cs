@@ -1,0 +1,130 @@
+using UnityEngine;
+using Xunit;
+
+public class FlightTests : GameTest
+{
+    static readonly Vector3 Tilt = new Vector3(-0.3f, -0.2f, -0.3f);
+
+    static FlightScene Fly(int level, int aircraft = 0)
+    {
+        PlayerPrefs.SetInt("selectedAircraftIndex", aircraft);
+        PlayerPrefs.SetInt("shownObjective", 1);
+        FlightScene scene = Flight(level, level == 1 ? "mission4.1" : "mission4.2");
+        EngineHost.Frame();
+        return scene;
+    }
+
+    // How far the jet's up axis has turned with the tilt held for half a second.
+    static float Turn(int sensitivity, Vector3 calibration)
+    {
+        EngineHost.Reset();
+        PlayerPrefs.SetInt("sensitivity", sensitivity);
+        PlayerPrefs.SetFloat("tiltxcalibration", calibration.x);
+        PlayerPrefs.SetFloat("tiltycalibration", calibration.y);
+        PlayerPrefs.SetFloat("tiltzcalibration", calibration.z);
+        Fly(1);
+        Input.acceleration = Tilt;
+        EngineHost.Seconds(0.5f);
+        return Vector3.Angle(Vector3.up, MainScript.Jet.transform.up);
+    }
+
+    [Fact]
+    public void AHeldTiltTurnsTheJetAndSpeedAndHeightFollowTheRigidbody()
+    {
+        Fly(1);
+        Transform jet = MainScript.Jet.transform;
+        Input.acceleration = Tilt;
+        EngineHost.Seconds(1);
+        Assert.InRange(jet.eulerAngles.x, 5, 90);
+        Assert.InRange(jet.eulerAngles.z, 270, 355);
+
+        MainScript.Jet.rigidbody.velocity = new Vector3(0, 0, 100);
+        jet.position = new Vector3(0, 500, 0);
+        EngineHost.Frame();
+        Assert.Equal(100f, JetController.speed, 3);
+        Assert.Equal(500 * 3.28084f + 21, JetController.height, 2);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void SensitivityScalesTheTurnAndTheSavedCalibrationIsTheLevelPose()
+    {
+        float high = Turn(1, Vector3.zero), low = Turn(2, Vector3.zero);
+        Assert.True(high > low * 1.5f, high + " vs " + low);
+        Assert.True(Turn(1, Tilt) < 0.1f);
+    }
+
+    [Fact]
+    public void SlowFramesLowerTheQualityOneStepAndFastFramesKeepIt()
+    {
+        foreach (float frame in new[] { 0.1f, 0.02f })
+        {
+            EngineHost.Reset();
+            Fly(1).main.SendMessage("DelayedGraphicsAdjust", 1f);
+            for (float t = 0; t < 1.5f; t += frame) EngineHost.Frame(frame);
+            Assert.Equal(frame > 0.05f ? QualityLevel.Fast : QualityLevel.Simple, QualitySettings.currentLevel);
+        }
+    }
+
+    [Fact]
+    public void TheCatapultPushesTheJetAlongTheDeckThenRaisesGearAndFlaps()
+    {
+        Fly(2);
+        Transform jet = MainScript.Jet.transform;
+        float z = jet.position.z;
+        Input.acceleration = Tilt;
+        EngineHost.Seconds(1);
+        Assert.Equal(z, jet.position.z);
+        MainScript.Jet.SendMessage("CarrierLaunch");
+        EngineHost.Seconds(1.8f);
+        Assert.True(JetController.OnCatapult);
+        Assert.Equal(z + 72, jet.position.z, 1);
+        Assert.Equal(Quaternion.identity, jet.rotation);
+        EngineHost.Seconds(0.1f);
+        Assert.False(JetController.OnCatapult);
+        EngineHost.Seconds(1);
+        Assert.True(JetController.gearDown);
+        EngineHost.Seconds(0.2f);
+        Assert.False(JetController.gearDown);
+        Assert.Equal(-30f, JetController.flapAngle);
+        EngineHost.Seconds(1);
+        Assert.Equal(0f, JetController.flapAngle);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void TheGearButtonRaisesThenLowersGearFlapsAndHook()
+    {
+        FlightScene scene = Fly(1);
+        Animation hook = GameObject.Find("Hook").animation, gear = GameObject.Find("landingGear").animation;
+        Tap(scene.gearBtn);
+        Assert.Equal(0f, JetController.flapAngle);
+        Assert.False(hook.IsPlaying("HookUp"));
+        EngineHost.Seconds(0.3f);
+        Assert.True(hook.IsPlaying("HookUp") && hook["HookUp"].speed == 1);
+        Assert.True(JetController.gearDown);
+        EngineHost.Seconds(0.2f);
+        Assert.False(JetController.gearDown);
+        Assert.True(gear.IsPlaying("GearUp") && gear["GearUp"].speed == 1);
+
+        Tap(scene.gearBtn);
+        EngineHost.Seconds(0.5f);
+        Assert.True(JetController.gearDown);
+        Assert.Equal(-30f, JetController.flapAngle);
+        Assert.True(hook["HookUp"].speed == -1 && gear["GearUp"].speed == -1);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void TheGearButtonDoesNothingWhilePausedAndIsHiddenForAHelicopter()
+    {
+        Assert.False(Fly(1, 6).gearBtn.active);
+        EngineHost.Reset();
+        FlightScene scene = Fly(1);
+        scene.main.Pause2();
+        Tap(scene.gearBtn);
+        EngineHost.Seconds(1);
+        Assert.True(JetController.gearDown);
+        Assert.Equal(-30f, JetController.flapAngle);
+    }
+}
