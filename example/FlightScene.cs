@@ -147,7 +147,7 @@ public class FlightScene
         GameObject cam = Obj("Main Camera", rig, "MainCamera", Vector3.zero);
         jc.MainCamera = Add<Camera>(cam);
         Add<OrbitCamera>(cam).enabled = false;
-        Add<AudioSource>(cam);
+        Sound(cam, "waiting");
 
         GameObject hud = Obj("HUD", cam, "Untagged", new Vector3(0, 0, 1));
         HUDScript hs = Add<HUDScript>(hud);
@@ -218,7 +218,7 @@ public class FlightScene
 
         cvn = Obj("CVN", null, "ship", new Vector3(0, 0, 0));
         Sound(cvn, "wire");
-        Box(Obj("ship", cvn, "ship", new Vector3(0, 10, 0)), new Vector3(70, 2, 320), false);
+        Box(Obj("ship", cvn, "Untagged", new Vector3(0, 10, 0)), new Vector3(70, 2, 320), false);
         for (int i = 1; i <= 4; i++)
         {
             GameObject wire = Obj("Arrestor" + i, cvn, "ArrestorWire", new Vector3(0, 11, -120 + 12 * i));
