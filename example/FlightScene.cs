@@ -218,7 +218,7 @@ public class FlightScene
 
         cvn = Obj("CVN", null, "ship", new Vector3(0, 0, 0));
         Sound(cvn, "wire");
-        Box(Obj("ship", cvn, "ship", new Vector3(0, 10, 0)), new Vector3(70, 2, 320), false);
+        Box(Obj("ship", cvn, "Untagged", new Vector3(0, 10, 0)), new Vector3(70, 2, 320), false);
         for (int i = 1; i <= 4; i++)
         {
             GameObject wire = Obj("Arrestor" + i, cvn, "ArrestorWire", new Vector3(0, 11, -120 + 12 * i));
