@@ -235,7 +235,7 @@ namespace UnityEngine
 
         internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (Coroutine c in coroutines) if (c.owner == (Object)owner || ReferenceEquals(c.owner, owner)) c.done = true;
+            foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner, owner)) c.done = true;
         }
 
         static bool Ready(Coroutine c)

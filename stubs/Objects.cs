@@ -134,8 +134,6 @@ namespace UnityEngine
 
         public Component AddComponent(string className) { return AddComponent(ScriptType(className)); }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
         internal static Type ScriptType(string className)
         {
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())

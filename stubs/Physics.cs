@@ -18,8 +18,6 @@ namespace UnityEngine
         public bool isKinematic;
         Vector3 force, acceleration, torque;
 
-        public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
-
         public void AddForce(Vector3 f, ForceMode mode)
         {
             switch (mode)
@@ -48,7 +46,7 @@ namespace UnityEngine
                 Vector3 a = force / mass + acceleration;
                 if (useGravity) a += new Vector3(0, -9.81f, 0);
                 ConstantForce cf = GetComponent<ConstantForce>();
-                if (cf && cf.enabled) a += (cf.force + transform.TransformDirection(cf.relativeForce)) / mass;
+                if (cf && cf.enabled) a += cf.force / mass;
                 velocity += a * dt;
                 transform.position = transform.position + velocity * dt;
                 angularVelocity += torque / mass * dt;
@@ -62,7 +60,6 @@ namespace UnityEngine
     public class ConstantForce : Behaviour
     {
         public Vector3 force;
-        public Vector3 relativeForce;
     }
 
     public abstract class Collider : Component

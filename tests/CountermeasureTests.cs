@@ -8,7 +8,7 @@ public class CountermeasureTests : GameTest
     [Fact]
     public void AMissileAimedAtThePlayerWarnsUntilItIsGone()
     {
-        FlightScene scene = HitTests.Fly();
+        FlightScene scene = ReturningFlight(1, "mission4.1");
         AudioSource caution = scene.caution.GetComponent<MCaution>().audioSource;
         EngineHost.Frame();
         Assert.False(scene.incomingMissile.enabled);
@@ -31,7 +31,7 @@ public class CountermeasureTests : GameTest
     [Fact]
     public void AnEnemyDropsFlaresOnlyWhileAMissileAimedAtItIsClose()
     {
-        FlightScene scene = HitTests.Fly();
+        FlightScene scene = ReturningFlight(1, "mission4.1");
         GameObject flare = FlightScene.Prefab("EnemyFlare");
         flare.tag = "flare";
         EnmeyCMS cms = FlightScene.Add<EnmeyCMS>(scene.enemyPrefab);
@@ -55,7 +55,7 @@ public class CountermeasureTests : GameTest
     [Fact]
     public void AFlareTapDropsOneFlarePerSourceThenLocksOut()
     {
-        FlightScene scene = HitTests.Fly();
+        FlightScene scene = ReturningFlight(1, "mission4.1");
         scene.flarePrefab.tag = "flare";
         Tap(scene.flareBtn);
         EngineHost.Seconds(0.2f);

@@ -7,11 +7,7 @@ public class FlightTests : GameTest
 
     static FlightScene Fly(int level, int aircraft = 0)
     {
-        PlayerPrefs.SetInt("selectedAircraftIndex", aircraft);
-        PlayerPrefs.SetInt("shownObjective", 1);
-        FlightScene scene = Flight(level, level == 1 ? "mission4.1" : "mission4.2");
-        EngineHost.Frame();
-        return scene;
+        return ReturningFlight(level, level == 1 ? "mission4.1" : "mission4.2", aircraft);
     }
 
     // How far the jet's up axis has turned with the tilt held for half a second.

@@ -30,6 +30,16 @@ public abstract class GameTest
         return scene;
     }
 
+    // A returning player's flight (the objective intro seen before), run for its first frame.
+    protected static FlightScene ReturningFlight(int level, string mission, int aircraft = 0)
+    {
+        PlayerPrefs.SetInt("shownObjective", 1);
+        PlayerPrefs.SetInt("selectedAircraftIndex", aircraft);
+        FlightScene scene = Flight(level, mission);
+        EngineHost.Frame();
+        return scene;
+    }
+
     protected static Vector2 Centre(GameObject element)
     {
         Rect r = ((GUIElement)element.GetComponent(typeof(GUIElement))).GetScreenRect();

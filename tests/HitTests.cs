@@ -3,13 +3,6 @@ using Xunit;
 
 public class HitTests : GameTest
 {
-    // The flight of mission 4.1 with its objective intro already seen, so nothing pauses it.
-    internal static FlightScene Fly()
-    {
-        PlayerPrefs.SetInt("shownObjective", 1);
-        return Flight(1, "mission4.1");
-    }
-
     // A fired AIM-9 at a point given in the player jet's frame, aimed at the target.
     internal static Aim9 Missile(FlightScene scene, Vector3 from, GameObject target)
     {
@@ -32,7 +25,7 @@ public class HitTests : GameTest
     [Fact]
     public void AMissileReachingThePlayerLeavesTheJetDeadAndReloadsTheLevel()
     {
-        FlightScene scene = Fly();
+        FlightScene scene = ReturningFlight(1, "mission4.1");
         Aim9 missile = Missile(scene, new Vector3(0, 0, 400), GameObject.FindWithTag("player"));
         EngineHost.Seconds(1);
         Assert.False(missile);
@@ -47,7 +40,7 @@ public class HitTests : GameTest
     [Fact]
     public void TheLastEnemyOfAWaveDownedWinsTheMission()
     {
-        FlightScene scene = Fly();
+        FlightScene scene = ReturningFlight(1, "mission4.1");
         GameObject wave = FlightScene.Obj("EnemyStart", null, "Untagged", MainScript.Jet.transform.TransformPoint(new Vector3(0, 0, 800)));
         FlankersEnemeyManager manager = FlightScene.Add<FlankersEnemeyManager>(wave);
         manager.enmeyFlankersPrefab = scene.enemyPrefab;
@@ -67,7 +60,7 @@ public class HitTests : GameTest
     [Fact]
     public void TheDroneDownedTellsTheWinControllerWhetherTheGunDidIt()
     {
-        FlightScene scene = Fly();
+        FlightScene scene = ReturningFlight(1, "mission4.1");
         GameObject control = FlightScene.Obj("DroneWin", null);
         FlightScene.Add<DroneMissionWinController>(control).WinGameMsg = scene.winGUI;
         GameObject gunned = Drone(new Vector3(-3, -1, 300));

@@ -4,15 +4,6 @@ using Xunit;
 
 public class HudTests : GameTest
 {
-    static FlightScene Fly(int aircraft, string mission)
-    {
-        PlayerPrefs.SetInt("selectedAircraftIndex", aircraft);
-        PlayerPrefs.SetInt("shownObjective", 1);
-        FlightScene scene = Flight(1, mission);
-        EngineHost.Frame();
-        return scene;
-    }
-
     static string[] Heading(float y)
     {
         MainScript.Jet.transform.rotation = Quaternion.Euler(0, y, 0);
@@ -41,7 +32,7 @@ public class HudTests : GameTest
     [Fact]
     public void TheHudShowsAltitudeSpeedHeadingEnemyMarkersAndTheGlideScope()
     {
-        FlightScene scene = Fly(0, "mission4.1");
+        FlightScene scene = ReturningFlight(1, "mission4.1", 0);
         EngineHost.Seconds(1);
         Assert.Equal("" + Mathf.Floor(JetController.height), GameObject.Find("HUDAltText").GetComponent<TextMesh>().text);
         Assert.Equal("" + Mathf.Floor(MainScript.Jet.rigidbody.velocity.magnitude * 1.9438444924574f), GameObject.Find("HUDSpeedText").GetComponent<TextMesh>().text);
@@ -62,7 +53,7 @@ public class HudTests : GameTest
     [Fact]
     public void TheHeadingTapeWrapsAtNorthAndKeepsExactTicks()
     {
-        Fly(0, "mission4.1");
+        ReturningFlight(1, "mission4.1", 0);
         Assert.Equal(new[] { "350", "  0" }, Heading(355));
         Assert.Equal(new[] { " 90", "100", "110" }, Heading(100));
     }
@@ -70,7 +61,7 @@ public class HudTests : GameTest
     [Fact]
     public void EnemyMarkersShowTheLockHideBehindBlinkFourSecondsAndGoWithTheirTarget()
     {
-        FlightScene scene = Fly(0, "mission4.1");
+        FlightScene scene = ReturningFlight(1, "mission4.1", 0);
         GameObject ahead = Enemy(scene, 1000), behind = Enemy(scene, -1000);
         MainScript.Jet.GetComponent<JetController>().currentMissleTarget = ahead;
         GameObject.Find("HUD").SendMessage("ScanEnmeyCreateMarkers");
@@ -92,17 +83,17 @@ public class HudTests : GameTest
     [Fact]
     public void TheLandingAidsFollowTheMissionGearAndSide()
     {
-        FlightScene scene = Fly(0, "mission4.1");
+        FlightScene scene = ReturningFlight(1, "mission4.1", 0);
         Assert.Equal("Arrestor3", All<HUDCarrierMarker>()[0].target.name);
         Assert.Equal("", Approach(scene, 61, -1000));
         JetController.gearDown = false;
         Assert.Equal("", Approach(scene, 61));
 
         EngineHost.Reset();
-        Fly(0, "mission4.3");
+        ReturningFlight(1, "mission4.3", 0);
         Assert.Equal("DDGHeliPad", All<HUDCarrierMarker>()[0].target.name);
         EngineHost.Reset();
-        scene = Fly(6, "mission4.1");
+        scene = ReturningFlight(1, "mission4.1", 6);
         Assert.False(scene.glideScope.active);
     }
 }

@@ -6,8 +6,7 @@ public class JoystickTests : GameTest
     static FlightScene TouchFlight()
     {
         PlayerPrefs.SetInt("nottiltcontrol", 1);
-        PlayerPrefs.SetInt("shownObjective", 1);
-        return Flight(1, "mission4.1");
+        return ReturningFlight(1, "mission4.1");
     }
 
     static void Hold(Vector2 point, TouchPhase phase, int frames)

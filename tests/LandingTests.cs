@@ -7,11 +7,7 @@ public class LandingTests : GameTest
     // A returning player (no intro) in a jet, mission 4.1, or a helicopter, mission 4.4.
     internal static FlightScene Fly(int aircraft)
     {
-        PlayerPrefs.SetInt("shownObjective", 1);
-        PlayerPrefs.SetInt("selectedAircraftIndex", aircraft);
-        FlightScene s = Flight(1, aircraft < 6 ? "mission4.1" : "mission4.4");
-        EngineHost.Frame();
-        return s;
+        return ReturningFlight(1, aircraft < 6 ? "mission4.1" : "mission4.4", aircraft);
     }
 
     internal static Collider Part(string name) { return (Collider)GameObject.Find(name).GetComponent(typeof(Collider)); }
