@@ -244,6 +244,9 @@ public class FlightScene
         help = Obj("Help", null);
         Add<MenuHelp>(help).enabled = false;
         Label("HelpText", help, "Tilt to fly", 0, 0).enabled = false;
+        GUIText helpClose = Label("HelpClose", help, "Close", 440, 600);
+        helpClose.enabled = false;
+        Add<HelpClose>(helpClose.gameObject).GUIHelp = help;
 
         gui = Obj("GUI", null);
         guiButtons = Obj("GUIBUttons", gui);
@@ -266,6 +269,7 @@ public class FlightScene
         GUIText fireText = Label("FireText", fire, "FIRE", 0, 0);
         throttle = Button("Throttle", gui, 0, 0, 100);
         throttleLever = Button("ThrottleLever", throttle, 0, 0, 40);
+        Add<Throttle>(throttle).lever = throttleLever;
         pauseBtn = Button("PauseBtn", gui, 0, 0, 50);
         joystick = Button("Joystick", gui, -300, -250, 150);
         Joystick stick = Add<Joystick>(joystick);
@@ -328,6 +332,24 @@ public class FlightScene
 
         objectiveHelp = Objective("ObjectiveHelp", Add<CarrierObjective>);
         objectiveHelpDDG = Objective("ObjectiveHelpDDG", Add<DDGObjective>);
+        objectiveDrone = Obj("ObjectiveDrone", null);
+        Sound(objectiveDrone, "intro");
+        DroneObjective drone = Add<DroneObjective>(objectiveDrone);
+        drone.objectiveText = Label("DroneText", objectiveDrone, "Shoot down the drone", 0, 0);
+        drone.ObjectiveCameraDroneCam = Obj("DroneCam", objectiveDrone);
+        drone.ObjectiveCamera = Obj("ObjectiveCamera", objectiveDrone);
+        drone.ObjectiveBG = Button("DroneBG", objectiveDrone, 0, 0, 100);
+        drone.MainCamera = Obj("IntroMainCamera", null);
+        drone.guiFireBtn = fire;
+        drone.guiButtons = guiButtons;
+        drone.guiThrottle = throttle;
+        drone.pauseBtn = pauseBtn;
+        drone.guiLaunchBtn = launch;
+        GameObject radio = Obj("TakeoffRadio", null);
+        Sound(radio, "takeoff radio");
+        drone.playTakeoffAudio = Add<TakeoffRadioAudio>(radio);
+        drone.enabled = false;
+        objectiveDrone.SetActiveRecursively(false);
 
         GameObject loadScene = Obj("LoadScene", null);
         main = Add<MainScript>(loadScene);
@@ -375,6 +397,7 @@ public class FlightScene
         main.Aim9Weapon = aim9Prefab;
         main.ObjectiveHelp = objectiveHelp;
         main.ObjectiveHelpDDG = objectiveHelpDDG;
+        main.ObjectiveDrone = objectiveDrone;
         main.WinGUI = winGUI;
         main.WinMsg = winMsg;
         main.WireMsg = wireMsg;

@@ -17,11 +17,10 @@ public class DDG : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		// Wake follows pause state each frame, so it is re-enabled on unpause even if Start hid it
-		// for night.
+		// Wake follows pause state each frame, and is shown again on unpause only by day.
 		if(MainScript.paused && wake.active) {
 			wake.SetActiveRecursively(false);
-		} else if(!MainScript.paused && !wake.active) {
+		} else if(!MainScript.paused && !wake.active && MainScript.day) {
 			wake.SetActiveRecursively(true);
 		}
 	}

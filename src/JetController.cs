@@ -1263,6 +1263,15 @@ public class JetController : MonoBehaviour
 			return;
 		}
 		MoveFlaps();
+		// On the catapult, a touch that begins on the launch button hides it and launches.
+		foreach (Touch touch in Input.touches)
+		{
+			if (OnCatapult && !capulting && touch.phase == TouchPhase.Began && CarrierLaunchBtn.guiTexture.HitTest(touch.position))
+			{
+				CarrierLaunchBtn.guiTexture.enabled = false;
+				CarrierLaunch();
+			}
+		}
 		if (OnCatapult)
 		{
 			return;

@@ -230,6 +230,7 @@ public class MainScript : MonoBehaviour {
             JetController.OnCatapult = true;
         }
         jetController.moveJoystick = joystickControlObject;
+        jetController.CarrierLaunchBtn = launchButton.gameObject;
         // Weapons are loaded only if an object named "WeaponMounts" exists in the scene. The gun
         // on mount "m0" is always loaded, and the six single missiles on "m1" to "m6" are skipped
         // in guns-only missions.
@@ -639,5 +640,6 @@ public class MainScript : MonoBehaviour {
             cvnNightLights.SetActiveRecursively(false);
             wake.SetActiveRecursively(true);
         }
+        StartCoroutine(DelayedGraphicsAdjust(5f));
     }
 }

@@ -25,11 +25,14 @@ public class EffectsTests : GameTest
         Assert.Equal(1.1f, engine.engineLight.intensity);
         Assert.True(JetController.camRotation.y < -0.1f);
         Assert.Equal(360 + JetController.camRotation.y * 8, rig.transform.localEulerAngles.x, 0);
-        JetController.deltaThrust = 1;
+        Rect throttle = s.throttle.guiTexture.GetScreenRect();
+        Input.touches = new[] { new Touch(new Vector2(throttle.x + 1, throttle.y + 1), TouchPhase.Began) };
+        EngineHost.Frame();
+        Input.touches = new[] { new Touch(new Vector2(throttle.x + 1, throttle.y + throttle.height + 10), TouchPhase.Moved) };
         EngineHost.Seconds(1);
         Assert.Equal(1.85f, pitch.engineSource.pitch, 3);
         Assert.True(pitch.engineABSource.isPlaying && engine.enginePE.gameObject.active);
-        JetController.deltaThrust = 0.5f;
+        Input.touches = new[] { new Touch(new Vector2(throttle.x + 1, throttle.y + throttle.height / 2), TouchPhase.Moved) };
         EngineHost.Frame();
         Assert.False(pitch.engineABSource.isPlaying || engine.enginePE.gameObject.active);
         Assert.True(engine.engineLight.intensity > 1.1f);

@@ -56,8 +56,8 @@ public class FlightTests : GameTest
         foreach (float frame in new[] { 0.1f, 0.02f })
         {
             EngineHost.Reset();
-            Fly(1).main.SendMessage("DelayedGraphicsAdjust", 1f);
-            for (float t = 0; t < 1.5f; t += frame) EngineHost.Frame(frame);
+            Fly(1);
+            for (float t = 0; t < 5.5f; t += frame) EngineHost.Frame(frame);
             Assert.Equal(frame > 0.05f ? QualityLevel.Fast : QualityLevel.Simple, QualitySettings.currentLevel);
         }
     }
@@ -65,14 +65,21 @@ public class FlightTests : GameTest
     [Fact]
     public void TheCatapultPushesTheJetAlongTheDeckThenRaisesGearAndFlaps()
     {
-        Fly(2);
+        FlightScene scene = Fly(2);
+        GameObject launch = GameObject.Find("LaunchBtn");
         Transform jet = MainScript.Jet.transform;
         float z = jet.position.z;
         Input.acceleration = Tilt;
+        Tap(Centre(launch) - new Vector2(100, 0));
+        scene.main.Pause();
+        Tap(launch);
+        scene.main.Pause();
         EngineHost.Seconds(1);
         Assert.Equal(z, jet.position.z);
-        MainScript.Jet.SendMessage("CarrierLaunch");
-        EngineHost.Seconds(1.8f);
+        Assert.True(launch.guiTexture.enabled);
+        Tap(launch);
+        Assert.False(launch.guiTexture.enabled);
+        EngineHost.Seconds(1.78f);
         Assert.True(JetController.OnCatapult);
         Assert.Equal(z + 72, jet.position.z, 1);
         Assert.Equal(Quaternion.identity, jet.rotation);
@@ -86,6 +93,34 @@ public class FlightTests : GameTest
         EngineHost.Seconds(1);
         Assert.Equal(0f, JetController.flapAngle);
         Assert.Empty(EngineHost.Errors);
+    }
+
+    // One frame with a single touch at the point, in the given phase.
+    static void Hold(Vector2 point, TouchPhase phase = TouchPhase.Stationary)
+    {
+        Input.touches = new[] { new Touch(point, phase) };
+        EngineHost.Frame();
+    }
+
+    [Fact]
+    public void TheThrottleSetsThrustFromTheTouchHeightAndTheLeverFollows()
+    {
+        FlightScene scene = Fly(1);
+        Rect throttle = scene.throttle.guiTexture.GetScreenRect();
+        float lever = scene.throttleLever.guiTexture.GetScreenRect().y;
+        Vector2 top = new Vector2(throttle.x + throttle.width / 2, throttle.y + throttle.height * 0.9f);
+        Hold(top + new Vector2(throttle.width, 0), TouchPhase.Began);
+        Hold(top);
+        Assert.Equal(0.15f, JetController.deltaThrust);
+        Assert.Equal(lever, scene.throttleLever.guiTexture.GetScreenRect().y);
+
+        Hold(top, TouchPhase.Began);
+        Assert.InRange(JetController.deltaThrust, 0.85f, 0.95f);
+        Rect raised = scene.throttleLever.guiTexture.GetScreenRect();
+        Assert.True(raised.y > lever && raised.y + raised.height <= throttle.y + throttle.height);
+        Hold(new Vector2(top.x, throttle.y + 1));
+        Assert.True(JetController.deltaThrust < 0.15f);
+        Assert.Equal(throttle.y, scene.throttleLever.guiTexture.GetScreenRect().y);
     }
 
     [Fact]

@@ -27,7 +27,6 @@ public class PauseMenuTests : GameTest
         save.guiButtons = help.guiButtons = s.guiButtons;
         save.guiThrottle = help.guiThrottle = s.throttle;
         help.GUIHelp = s.help;
-        Text<HelpClose>(s.help, 440).GetComponent<HelpClose>().GUIHelp = s.help;
         GUITexture helpImage = FlightScene.Button("HelpImage", s.help, 0, 0, 100).guiTexture;
         helpImage.enabled = false;
         s.options.SetActiveRecursively(false);
@@ -40,19 +39,23 @@ public class PauseMenuTests : GameTest
         Assert.True(MainScript.paused);
         Assert.Equal(0, Time.timeScale);
 
+        MenuHelp menuHelp = s.help.GetComponent<MenuHelp>();
+        Tap(help.gameObject);
+        Assert.True(menuHelp.enabled && helpImage.enabled && MainScript.paused);
+        Assert.True(s.guiButtons.active && s.throttle.active);
+        helpImage.enabled = false;
+        Tap(help.gameObject);
+        Assert.False(helpImage.enabled);
+        Tap(GameObject.Find("HelpClose"));
+        Assert.False(menuHelp.enabled || GameObject.Find("HelpText").guiText.enabled);
+        Assert.False(MainScript.paused);
+        Assert.Equal(1, Time.timeScale);
+
+        Tap(s.pauseBtn);
         Tap(save.gameObject);
         Assert.Equal(1, Time.timeScale);
         Assert.False(MainScript.paused || s.overlay.active);
         Assert.True(s.guiButtons.active && s.throttle.active);
-
-        MenuHelp menuHelp = s.help.GetComponent<MenuHelp>();
-        Tap(help.gameObject);
-        Assert.True(menuHelp.enabled && helpImage.enabled);
-        helpImage.enabled = false;
-        Tap(help.gameObject);
-        Assert.False(helpImage.enabled);
-        GameObject.Find("HelpClose").SendMessage("DisableHelp");
-        Assert.False(menuHelp.enabled || GameObject.Find("HelpText").guiText.enabled);
 
         Tap(back);
         Assert.True(menu.active);
