@@ -26,14 +26,12 @@ public class EffectsTests : GameTest
         Assert.True(JetController.camRotation.y < -0.1f);
         Assert.Equal(360 + JetController.camRotation.y * 8, rig.transform.localEulerAngles.x, 0);
         Rect throttle = s.throttle.guiTexture.GetScreenRect();
-        Input.touches = new[] { new Touch(new Vector2(throttle.x + 1, throttle.y + 1), TouchPhase.Began) };
-        EngineHost.Frame();
+        Hold(new Vector2(throttle.x + 1, throttle.y + 1), TouchPhase.Began);
         Input.touches = new[] { new Touch(new Vector2(throttle.x + 1, throttle.y + throttle.height + 10), TouchPhase.Moved) };
         EngineHost.Seconds(1);
         Assert.Equal(1.85f, pitch.engineSource.pitch, 3);
         Assert.True(pitch.engineABSource.isPlaying && engine.enginePE.gameObject.active);
-        Input.touches = new[] { new Touch(new Vector2(throttle.x + 1, throttle.y + throttle.height / 2), TouchPhase.Moved) };
-        EngineHost.Frame();
+        Hold(new Vector2(throttle.x + 1, throttle.y + throttle.height / 2), TouchPhase.Moved);
         Assert.False(pitch.engineABSource.isPlaying || engine.enginePE.gameObject.active);
         Assert.True(engine.engineLight.intensity > 1.1f);
 

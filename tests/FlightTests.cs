@@ -95,13 +95,6 @@ public class FlightTests : GameTest
         Assert.Empty(EngineHost.Errors);
     }
 
-    // One frame with a single touch at the point, in the given phase.
-    static void Hold(Vector2 point, TouchPhase phase = TouchPhase.Stationary)
-    {
-        Input.touches = new[] { new Touch(point, phase) };
-        EngineHost.Frame();
-    }
-
     [Fact]
     public void TheThrottleSetsThrustFromTheTouchHeightAndTheLeverFollows()
     {

@@ -46,13 +46,18 @@ public abstract class GameTest
         return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
     }
 
+    // Frames with a single touch at the point, in the given phase.
+    protected static void Hold(Vector2 point, TouchPhase phase = TouchPhase.Stationary, int frames = 1)
+    {
+        Input.touches = new[] { new Touch(point, phase) };
+        EngineHost.Frames(frames);
+    }
+
     // A touch that begins at the point, is held for a frame and ends.
     protected static void Tap(Vector2 point)
     {
-        Input.touches = new[] { new Touch(point, TouchPhase.Began) };
-        EngineHost.Frame();
-        Input.touches = new[] { new Touch(point, TouchPhase.Ended) };
-        EngineHost.Frame();
+        Hold(point, TouchPhase.Began);
+        Hold(point, TouchPhase.Ended);
         Input.touches = new Touch[0];
     }
 

@@ -9,12 +9,6 @@ public class JoystickTests : GameTest
         return ReturningFlight(1, "mission4.1");
     }
 
-    static void Hold(Vector2 point, TouchPhase phase, int frames)
-    {
-        Input.touches = new[] { new Touch(point, phase) };
-        EngineHost.Frames(frames);
-    }
-
     [Fact]
     public void AHeldTouchOnTheStickPitchesAndBanksTheJet()
     {
