@@ -15,8 +15,9 @@ public class HUDLockedText : MonoBehaviour {
      virtual public void ShowLocked(){
           showText = true;
           this.gameObject.renderer.enabled = true;
-          // Blinking ends fifteen seconds after a lock unless RemoveLocked clears it sooner; each
-          // call starts its own timer.
+          // Blinking ends fifteen seconds after the latest lock unless RemoveLocked clears it
+          // sooner; each call replaces the earlier timer.
+          this.StopAllCoroutines();
           this.StartCoroutine(this.DelayedRemoveText(15));
      }
      virtual public void RemoveLocked(){

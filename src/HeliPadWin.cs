@@ -43,8 +43,9 @@ public class HeliPadWin : MonoBehaviour
 		{
 			print("OnTriggerEnter");
 			onPad = true;
-			// The three-second wait lets the jet settle; leaving the pad clears onPad first, so a
-			// bounce off the pad does not count.
+			// The three-second wait lets the jet settle; a new entry restarts it, so a bounce off
+			// the pad does not count.
+			StopAllCoroutines();
 			StartCoroutine(DelayedCheckWIn(3));
 		}
 	}

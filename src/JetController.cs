@@ -774,7 +774,7 @@ public class JetController : MonoBehaviour
 			groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
 		}
 		Array group = (Array)groupObject;
-		if (RuntimeServices.EqualityOperator(group, null))
+		if (RuntimeServices.EqualityOperator(group, null) || group.length < 1)
 		{
 			hudgunmarker.renderer.enabled = false;
 			hudmisslemarker.renderer.enabled = false;
@@ -802,8 +802,8 @@ public class JetController : MonoBehaviour
 	public virtual void CycleWeaponGroupNextWeapon()
 	{
 		weaponIndex++;
-		// The index may run to weapons.length + 1 before wrapping.
-		if (weaponIndex > weapons.length + 1)
+		// Past the last group the index wraps back to the first.
+		if (weaponIndex > weapons.length)
 		{
 			weaponIndex = 1;
 		}
@@ -826,13 +826,13 @@ public class JetController : MonoBehaviour
 	public virtual void CycleWeaponGroup()
 	{
 		weaponIndex++;
-		if (weaponIndex > weapons.length + 1)
+		if (weaponIndex > weapons.length)
 		{
 			weaponIndex = 0;
 		}
 		int realIndex = weaponIndex - 1;
 		print(RuntimeServices.op_Addition(" weapons[realIndex]", realIndex));
-		object groupObject = weapons[realIndex];
+		object groupObject = weaponIndex == 0 ? null : weapons[realIndex];
 		if (!(groupObject is Array))
 		{
 			groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
@@ -933,11 +933,11 @@ public class JetController : MonoBehaviour
 			if (!replayStarted)
 			{
 				replayStarted = true;
-				// If the ring never wrapped, the buffer length is cut down to the number of frames
-				// written so the modulo arithmetic covers only filled slots.
+				// If the ring never wrapped, the buffer length is cut down to the slots up to the last
+				// one written so the modulo arithmetic covers only filled slots.
 				if (!cbufferFilled)
 				{
-					kReplayBufferMax = maxRecordIndex;
+					kReplayBufferMax = maxRecordIndex + 1;
 				}
 				// During playback, endFrame is the last slot written and the cursor starts one
 				// past it, so the replay runs from the oldest recorded frame around to the newest.
@@ -948,9 +948,9 @@ public class JetController : MonoBehaviour
 			// reloaded.
 			if (recordIndex % kReplayBufferMax != endFrame)
 			{
-				// recordIndex is incremented before it is read and is not wrapped here, so reads
-				// past the buffer length depend on how Array handles an out-of-range index.
+				// recordIndex is incremented and wrapped before it is read.
 				recordIndex++;
+				recordIndex %= kReplayBufferMax;
 				if (playerrecord)
 				{
 					print(recordIndex);
@@ -978,9 +978,9 @@ public class JetController : MonoBehaviour
 			// Recording advances the ring buffer once per physics step; with 2048 slots and
 			// Unity's default 0.02 s step that is about 41 seconds of history.
 			recordIndex++;
-			// The wrap flag is set only once the index passes the buffer length, and playback
-			// reads it to tell a full ring from a partial one.
-			if (recordIndex > kReplayBufferMax)
+			// The wrap flag is set once the index reaches the buffer length, and playback reads it
+			// to tell a full ring from a partial one.
+			if (recordIndex >= kReplayBufferMax)
 			{
 				cbufferFilled = true;
 			}

@@ -153,12 +153,11 @@ public class MainScript : MonoBehaviour {
             fps_updates += 1;
         }
         if (seaObject != null && Jet != null) {
-            // The limit grows by one multiple of (20000 - 5000) = 15000 each time the sea moves.
-            // With terMul at 1 the first move happens past 15000 on either axis, the next past
-            // 30000, and so on. While terMul is 0 the limit is 0, so the first frame with any
-            // offset from zero moves the sea.
-            if (Mathf.Abs(Jet.transform.localPosition.z) > Mathf.Abs(kTerrainDistance - kCameraMaxDistance) * terMul ||
-                Mathf.Abs(Jet.transform.localPosition.x) > Mathf.Abs(kTerrainDistance - kCameraMaxDistance) * terMul
+            // The limit is (20000 - 5000) = 15000 from the sea on either axis once terMul is 1.
+            // While terMul is 0 the limit is 0, so the first frame with any offset from the sea
+            // moves it.
+            if (Mathf.Abs(Jet.transform.localPosition.z - seaObject.transform.localPosition.z) > Mathf.Abs(kTerrainDistance - kCameraMaxDistance) * terMul ||
+                Mathf.Abs(Jet.transform.localPosition.x - seaObject.transform.localPosition.x) > Mathf.Abs(kTerrainDistance - kCameraMaxDistance) * terMul
                 ) {
                 // The z and x axes are copied one at a time because localPosition returns a copy
                 // of the struct. The sea takes the jet's local coordinates, so both objects need
@@ -169,9 +168,9 @@ public class MainScript : MonoBehaviour {
                 seaPosition = seaObject.transform.localPosition;
                 seaPosition.x = Jet.transform.localPosition.x;
                 seaObject.transform.localPosition = seaPosition;
-                // Raising the multiplier moves the next threshold further out, so the sea is moved
-                // only once per band of distance and not on every frame past the limit.
-                terMul += 1.0f;
+                // Setting the multiplier gives the limit its full band, so the sea is moved once per
+                // band of distance from where it now lies and not on every frame.
+                terMul = 1.0f;
             }
         }
     }

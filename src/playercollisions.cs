@@ -232,8 +232,8 @@ public class playercollisions : MonoBehaviour
             {
                 ContactPoint contact = tempArray1[tempArray2];
                 print(contact.thisCollider.name + " - " + contact.otherCollider.name);
-                // Each crash branch sets crashing and breaks, so PlaneDestoryed runs at most once
-                // per collision.
+                // Each crash branch sets crashing and leaves the loop, so PlaneDestoryed runs at most
+                // once per collision.
                 if (((Component)contact.otherCollider).tag == "sea")
                 {
                     crashing = true;
@@ -272,7 +272,7 @@ public class playercollisions : MonoBehaviour
                         break;
                     }
                 }
-                else if (((Component)contact.otherCollider).tag == "aircraft" || ((Component)contact.otherCollider).tag == "ship")
+                else if (((Component)contact.otherCollider).tag == "ship")
                 {
                     crashing = true;
                     ((Component)this).audio.clip = waterCrash;
@@ -332,7 +332,7 @@ public class playercollisions : MonoBehaviour
                                     ((Component)this).audio.clip = cvnCrash;
                                     ((Component)this).audio.Play();
                                     PlaneDestoryed();
-                                    break;
+                                    return;
                                 }
                                 default:
                                 {

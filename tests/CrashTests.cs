@@ -57,9 +57,12 @@ public class CrashTests : GameTest
         Hit("ColliderBody", "ship");
         Assert.True(JetController.jetAlive);
         EngineHost.Seconds(10);
-        Hit("ColliderBody", "ship");
+        int plays = MainScript.Jet.audio.playCount;
+        ContactPoint body = new ContactPoint(Part("ColliderBody"), Part("ship"));
+        MainScript.Jet.SendMessage("OnCollisionEnter", new Collision(Part("ship"), body, body));
         Assert.False(JetController.jetAlive);
         Assert.Equal("cvn crash", MainScript.Jet.audio.clip.name);
+        Assert.Equal(plays + 1, MainScript.Jet.audio.playCount);
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -77,5 +80,10 @@ public class CrashTests : GameTest
         JetController.jetAlive = false;
         EngineHost.Seconds(3);
         Assert.Equal(3, sound.playCount);
+        JetController.jetAlive = true;
+        jet.transform.eulerAngles = new Vector3(10, 0, 0);
+        jet.transform.position = new Vector3(0, 11, 0);
+        EngineHost.Frame();
+        Assert.Equal(4, sound.playCount);
     }
 }

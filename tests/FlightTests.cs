@@ -39,6 +39,15 @@ public class FlightTests : GameTest
         EngineHost.Frame();
         Assert.Equal(100f, JetController.speed, 3);
         Assert.Equal(500 * 3.28084f + 21, JetController.height, 2);
+
+        // The sea follows the jet out past a band and back again.
+        Transform sea = GameObject.Find("Sea").transform;
+        foreach (float z in new[] { -20000f, 0f })
+        {
+            jet.localPosition = new Vector3(0, 500, z);
+            EngineHost.Frame();
+            Assert.Equal(z, sea.localPosition.z, 10f);
+        }
         Assert.Empty(EngineHost.Errors);
     }
 

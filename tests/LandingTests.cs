@@ -53,8 +53,26 @@ public class LandingTests : GameTest
         Assert.True(s.replayCamera.gameObject.active);
         Assert.True(Vector3.Distance(MainScript.Jet.transform.position, start) < 5);
         Assert.True(Vector3.Distance(s.cvn.transform.position, cvnStart) < 1);
-        EngineHost.Seconds(1.9f);
+        EngineHost.Seconds(1.92f);
         Assert.True(Vector3.Distance(MainScript.Jet.transform.position, end) < 5);
+        Assert.Empty(EngineHost.LevelLoads);
+        EngineHost.Seconds(0.2f);
+        Assert.Equal(new[] { 0 }, EngineHost.LevelLoads);
+        Assert.Empty(EngineHost.Errors);
+
+        // After the ring has wrapped, the replay runs over its last 2048 steps.
+        EngineHost.Reset();
+        s = Fly(0);
+        for (int i = 0; i < 45; i++)
+        {
+            MainScript.Jet.transform.position = new Vector3(0, 300, i * 100);
+            EngineHost.Seconds(1);
+        }
+        JetController.playback = true;
+        s.main.StartReplay();
+        EngineHost.Frame();
+        Assert.True(Vector3.Distance(MainScript.Jet.transform.position, new Vector3(0, 300, 400)) < 10);
+        EngineHost.Seconds(40.9f);
         Assert.Empty(EngineHost.LevelLoads);
         EngineHost.Seconds(0.2f);
         Assert.Equal(new[] { 0 }, EngineHost.LevelLoads);

@@ -65,6 +65,9 @@ public class WeaponTests : GameTest
         for (int i = 0; i < 6; i++) Tap(scene.fireBtn);
         Assert.Equal("Gun", scene.weaponTitle.text);
         Assert.False(GameObject.Find("HUDMissle").renderer.enabled);
+        First<weapon>(0).count = 1;
+        Tap(scene.fireBtn);
+        Assert.False(GameObject.Find("HUDGun").renderer.enabled);
 
         // A weapon with nothing left does not fire.
         weapon spent = ((GameObject)Object.Instantiate(scene.aim9Prefab)).GetComponent<weapon>();
