@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -310,19 +309,15 @@ public class JetController : MonoBehaviour
 		// taking its force from that source when present.
 		if (!FlareSource)
 		{
-			int i = 0;
-			GameObject[] sources = flareSources;
-			int length = ((System.Array)sources).Length;
-			while (i < length)
+			foreach (GameObject source in flareSources)
 			{
-				flare = (GameObject)UnityEngine.Object.Instantiate(FlarePrefab, sources[i].transform.position, Quaternion.identity);
-				FlareSourceForce flareSourceForce = (FlareSourceForce)sources[i].GetComponent(typeof(FlareSourceForce));
+				flare = (GameObject)UnityEngine.Object.Instantiate(FlarePrefab, source.transform.position, Quaternion.identity);
+				FlareSourceForce flareSourceForce = (FlareSourceForce)source.GetComponent(typeof(FlareSourceForce));
 				if (flareSourceForce)
 				{
 					flare.constantForce.force = flareSourceForce.flareForce;
 				}
 				yield return new WaitForSeconds(0.15f);
-				i++;
 			}
 			yield break;
 		}
@@ -476,34 +471,34 @@ public class JetController : MonoBehaviour
 		carrier = GameObject.Find("CVN");
 		intCarrierPos = carrier.transform.position;
 		moveJoystick = (Joystick)UnityEngine.Object.FindObjectOfType(typeof(Joystick));
-		if ((bool)(UnityEngine.Object)moveJoystick)
+		if (moveJoystick)
 		{
 			moveJoystick.ResetJoystick();
 		}
 		FlapL = GameObject.Find("FlapLeft");
 		FlapR = GameObject.Find("FlapsRight");
-		if ((bool)(UnityEngine.Object)GameObject.Find("RightWingTrailPoint"))
+		if (GameObject.Find("RightWingTrailPoint"))
 		{
 			RightWingTrail = (ParticleEmitter)GameObject.Find("RightWingTrailPoint").GetComponentInChildren(typeof(ParticleEmitter));
 		}
-		if ((bool)(UnityEngine.Object)GameObject.Find("LeftWingTrailPoint"))
+		if (GameObject.Find("LeftWingTrailPoint"))
 		{
 			LeftWingTrail = (ParticleEmitter)GameObject.Find("LeftWingTrailPoint").GetComponentInChildren(typeof(ParticleEmitter));
 		}
 		jetHook = GameObject.Find("Hook");
-		if ((bool)(UnityEngine.Object)GameObject.Find("LeftRearWheel"))
+		if (GameObject.Find("LeftRearWheel"))
 		{
 			rearRightTireSmoke = (ParticleEmitter)GameObject.Find("LeftRearWheel").GetComponentInChildren(typeof(ParticleEmitter));
 		}
-		if ((bool)(UnityEngine.Object)GameObject.Find("RIghtRearWheel"))
+		if (GameObject.Find("RIghtRearWheel"))
 		{
 			rearLeftTireSmoke = (ParticleEmitter)GameObject.Find("RIghtRearWheel").GetComponentInChildren(typeof(ParticleEmitter));
 		}
-		if ((bool)(UnityEngine.Object)GameObject.Find("landingGear"))
+		if (GameObject.Find("landingGear"))
 		{
 			animationGear = (Animation)GameObject.Find("landingGear").GetComponentInChildren(typeof(Animation));
 		}
-		if ((bool)(UnityEngine.Object)GameObject.Find("Hook"))
+		if (GameObject.Find("Hook"))
 		{
 			animationHook = (Animation)GameObject.Find("Hook").GetComponentInChildren(typeof(Animation));
 		}
@@ -522,14 +517,14 @@ public class JetController : MonoBehaviour
 		gearP = 0;
 		gearDown = true;
 		wheelFriction = 0;
-		if (!playedAct && Application.loadedLevel == 1 && (UnityEngine.Object)GameObject.Find("ObjectiveHelp") == (UnityEngine.Object)null)
+		if (!playedAct && Application.loadedLevel == 1 && GameObject.Find("ObjectiveHelp") == null)
 		{
-			((Component)this).audio.clip = ActLanding;
-			((Component)this).audio.Play();
+			audio.clip = ActLanding;
+			audio.Play();
 			playedAct = true;
 		}
-		((Behaviour)((Component)((Component)this).rigidbody).constantForce).enabled = true;
-		((Component)this).rigidbody.isKinematic = false;
+		rigidbody.constantForce.enabled = true;
+		rigidbody.isKinematic = false;
 		thrust = jetconfig.DefaultThrust;
 		deltaThrust = thrust;
 		deltaRudder = 0;
@@ -539,13 +534,13 @@ public class JetController : MonoBehaviour
 		onCarrierDeck = false;
 		onGround = false;
 		wireTrapped = -1;
-		thisTransform = (Transform)((Component)this).GetComponent(typeof(Transform));
+		thisTransform = (Transform)GetComponent(typeof(Transform));
 	}
 
 	public virtual void PlayWireCatchSound()
 	{
-		((Component)this).audio.clip = wireCatch;
-		((Component)this).audio.Play();
+		audio.clip = wireCatch;
+		audio.Play();
 	}
 
 	public virtual void ReplayIn5()
@@ -557,15 +552,15 @@ public class JetController : MonoBehaviour
 	{
 		AudioSource waiting = default(AudioSource);
 		yield return new WaitForSeconds(waitTime);
-		MainScript mainScript = (MainScript)UnityEngine.GameObject.Find("LoadScene").GetComponent("MainScript");
+		MainScript mainScript = (MainScript)GameObject.Find("LoadScene").GetComponent("MainScript");
 		mainScript.disablePause = true;
 		Array disableTargetObjects = new Array();
-		disableTargetObjects.Push(UnityEngine.GameObject.Find("Pause Menu"));
-		disableTargetObjects.Push(UnityEngine.GameObject.Find("windows hud"));
-		disableTargetObjects.Push(UnityEngine.GameObject.Find("Mac hud"));
-		disableTargetObjects.Push(UnityEngine.GameObject.Find("pause Winphone"));
-		disableTargetObjects.Push(UnityEngine.GameObject.Find("Unity Remote"));
-		disableTargetObjects.Push(UnityEngine.GameObject.Find("ADBannerView"));
+		disableTargetObjects.Push(GameObject.Find("Pause Menu"));
+		disableTargetObjects.Push(GameObject.Find("windows hud"));
+		disableTargetObjects.Push(GameObject.Find("Mac hud"));
+		disableTargetObjects.Push(GameObject.Find("pause Winphone"));
+		disableTargetObjects.Push(GameObject.Find("Unity Remote"));
+		disableTargetObjects.Push(GameObject.Find("ADBannerView"));
 		foreach (object current in disableTargetObjects)
 		{
 			GameObject target = current as GameObject;
@@ -592,7 +587,7 @@ public class JetController : MonoBehaviour
 	public virtual System.Collections.IEnumerator PlayWinSound(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
-		((MainScript)UnityEngine.GameObject.Find("LoadScene").GetComponent(typeof(MainScript))).PlayWinSound();
+		((MainScript)GameObject.Find("LoadScene").GetComponent(typeof(MainScript))).PlayWinSound();
 	}
 
 	public virtual void MoveFlaps()
@@ -613,30 +608,20 @@ public class JetController : MonoBehaviour
 
 	public virtual void FireWeapon(object GroupIndex)
 	{
-		if (!RuntimeServices.EqualityOperator(GroupIndex, -1))
+		if ((int)GroupIndex != -1)
 		{
-			print(RuntimeServices.op_Addition("FireWeapon(GroupIndex) ", GroupIndex));
+			print("FireWeapon(GroupIndex) " + GroupIndex);
 			// Weapon groups are 0-based here, while weaponIndex is 1-based, with 0 meaning nothing
 			// is selected.
-			object groupObject = weapons[RuntimeServices.UnboxInt32(GroupIndex)];
-			if (!(groupObject is Array))
-			{
-				groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
-			}
-			Array group = (Array)groupObject;
+			Array group = (Array)weapons[(int)GroupIndex];
 			if (group.length <= 0)
 			{
 				print("empty");
 				return;
 			}
-			object firstObject = group[0];
-			if (!(firstObject is GameObject))
-			{
-				firstObject = RuntimeServices.Coerce(firstObject, typeof(GameObject));
-			}
-			GameObject weaponObject = (GameObject)firstObject;
+			GameObject weaponObject = (GameObject)group[0];
 			weapon weapon = (weapon)weaponObject.GetComponent(typeof(weapon));
-			if ((bool)(UnityEngine.Object)currentMissleTarget && weapon.type != "gun")
+			if (currentMissleTarget && weapon.type != "gun")
 			{
 				weapon.Target(currentMissleTarget);
 			}
@@ -645,7 +630,7 @@ public class JetController : MonoBehaviour
 			// the group fires next.
 			if (weapon.count < 1)
 			{
-				((CollectionBase)group).RemoveAt(0);
+				group.RemoveAt(0);
 			}
 		}
 	}
@@ -660,14 +645,9 @@ public class JetController : MonoBehaviour
 		}
 		else if (realIndex < weapons.length)
 		{
-			print(RuntimeServices.op_Addition("realIndex ", realIndex));
-			object groupObject = weapons[realIndex];
-			if (!(groupObject is Array))
-			{
-				groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
-			}
-			Array group = (Array)groupObject;
-			if (RuntimeServices.EqualityOperator(group, null))
+			print("realIndex " + realIndex);
+			Array group = (Array)weapons[realIndex];
+			if (group == null)
 			{
 				result = string.Empty;
 			}
@@ -677,18 +657,13 @@ public class JetController : MonoBehaviour
 			}
 			else
 			{
-				object firstObject = group[0];
-				if (!(firstObject is GameObject))
-				{
-					firstObject = RuntimeServices.Coerce(firstObject, typeof(GameObject));
-				}
-				GameObject weaponObject = (GameObject)firstObject;
+				GameObject weaponObject = (GameObject)group[0];
 				weapon weapon = (weapon)weaponObject.GetComponent(typeof(weapon));
 				if (weapon.title != "Gun")
 				{
 					// Non-gun groups are shown as the number of weapons in the group and the
 					// title; a gun shows only its title.
-					result = RuntimeServices.op_Addition(RuntimeServices.op_Addition(group.length, " x "), weapon.title);
+					result = group.length + " x " + weapon.title;
 				}
 				else
 				{
@@ -713,14 +688,9 @@ public class JetController : MonoBehaviour
 		}
 		else if (realIndex < weapons.length)
 		{
-			print(RuntimeServices.op_Addition("realIndex ", realIndex));
-			object groupObject = weapons[realIndex];
-			if (!(groupObject is Array))
-			{
-				groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
-			}
-			Array group = (Array)groupObject;
-			if (RuntimeServices.EqualityOperator(group, null))
+			print("realIndex " + realIndex);
+			Array group = (Array)weapons[realIndex];
+			if (group == null)
 			{
 				result = 0;
 			}
@@ -730,12 +700,7 @@ public class JetController : MonoBehaviour
 			}
 			else
 			{
-				object firstObject = group[0];
-				if (!(firstObject is GameObject))
-				{
-					firstObject = RuntimeServices.Coerce(firstObject, typeof(GameObject));
-				}
-				GameObject weaponObject = (GameObject)firstObject;
+				GameObject weaponObject = (GameObject)group[0];
 				weapon weapon = (weapon)weaponObject.GetComponent(typeof(weapon));
 				if (weapon.title != "Gun")
 				{
@@ -768,24 +733,14 @@ public class JetController : MonoBehaviour
 			hudmisslemarker.renderer.enabled = false;
 			return;
 		}
-		object groupObject = weapons[weaponIndex - 1];
-		if (!(groupObject is Array))
-		{
-			groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
-		}
-		Array group = (Array)groupObject;
-		if (RuntimeServices.EqualityOperator(group, null) || group.length < 1)
+		Array group = (Array)weapons[weaponIndex - 1];
+		if (group == null || group.length < 1)
 		{
 			hudgunmarker.renderer.enabled = false;
 			hudmisslemarker.renderer.enabled = false;
 			return;
 		}
-		object firstObject = group[0];
-		if (!(firstObject is GameObject))
-		{
-			firstObject = RuntimeServices.Coerce(firstObject, typeof(GameObject));
-		}
-		GameObject weaponObject = (GameObject)firstObject;
+		GameObject weaponObject = (GameObject)group[0];
 		weapon weapon = (weapon)weaponObject.GetComponent(typeof(weapon));
 		if (weapon.hudType == "gun")
 		{
@@ -808,14 +763,9 @@ public class JetController : MonoBehaviour
 			weaponIndex = 1;
 		}
 		int realIndex = weaponIndex - 1;
-		print(RuntimeServices.op_Addition(" weapons[realIndex]", realIndex));
-		object groupObject = weapons[realIndex];
-		if (!(groupObject is Array))
-		{
-			groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
-		}
-		Array group = (Array)groupObject;
-		if (RuntimeServices.EqualityOperator(group, null))
+		print(" weapons[realIndex]" + realIndex);
+		Array group = (Array)weapons[realIndex];
+		if (group == null)
 		{
 			print("null group");
 			weaponIndex = 1;
@@ -831,14 +781,9 @@ public class JetController : MonoBehaviour
 			weaponIndex = 0;
 		}
 		int realIndex = weaponIndex - 1;
-		print(RuntimeServices.op_Addition(" weapons[realIndex]", realIndex));
-		object groupObject = weaponIndex == 0 ? null : weapons[realIndex];
-		if (!(groupObject is Array))
-		{
-			groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
-		}
-		Array group = (Array)groupObject;
-		if (RuntimeServices.EqualityOperator(group, null))
+		print(" weapons[realIndex]" + realIndex);
+		Array group = weaponIndex == 0 ? null : (Array)weapons[realIndex];
+		if (group == null)
 		{
 			print("null group");
 			weaponIndex = 0;
@@ -854,31 +799,21 @@ public class JetController : MonoBehaviour
 
 	public virtual void LoadWeapon(GameObject weaponPrefab, object mpointtxt, object count, object groupid)
 	{
-		object mountPointName = mpointtxt;
-		if (!(mountPointName is string))
-		{
-			mountPointName = RuntimeServices.Coerce(mountPointName, typeof(string));
-		}
-		GameObject mountPoint = GameObject.Find((string)mountPointName);
+		GameObject mountPoint = GameObject.Find((string)mpointtxt);
 		GameObject weaponObject = (GameObject)UnityEngine.Object.Instantiate(weaponPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity);
 		weaponObject.transform.parent = mountPoint.transform;
 		weaponObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 		weaponObject.transform.localRotation = Quaternion.identity;
 		weapon weapon = (weapon)weaponObject.GetComponent(typeof(weapon));
-		weapon.parent = ((Component)this).gameObject;
-		weapon.parentRB = (Rigidbody)((Component)this).GetComponent(typeof(Rigidbody));
-		weapon.count = RuntimeServices.UnboxInt32(count);
+		weapon.parent = gameObject;
+		weapon.parentRB = (Rigidbody)GetComponent(typeof(Rigidbody));
+		weapon.count = (int)count;
 		// Groups are created lazily the first time a weapon is loaded into that slot.
-		if (RuntimeServices.EqualityOperator(weapons[RuntimeServices.UnboxInt32(groupid)], null))
+		if (weapons[(int)groupid] == null)
 		{
-			weapons[RuntimeServices.UnboxInt32(groupid)] = new Array();
+			weapons[(int)groupid] = new Array();
 		}
-		object groupObject = weapons[RuntimeServices.UnboxInt32(groupid)];
-		if (!(groupObject is Array))
-		{
-			groupObject = RuntimeServices.Coerce(groupObject, typeof(Array));
-		}
-		((Array)groupObject).Push(weaponObject);
+		((Array)weapons[(int)groupid]).Push(weaponObject);
 	}
 
 	public virtual Vector3 FixAcceleration(Vector3 accelerator)
@@ -905,17 +840,17 @@ public class JetController : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		if ((bool)MainScript.paused)
+		if (MainScript.paused)
 		{
-			((Component)this).rigidbody.useGravity = false;
+			rigidbody.useGravity = false;
 			return;
 		}
-		((Component)this).rigidbody.useGravity = true;
+		rigidbody.useGravity = true;
 		if (OnHeliPad)
 		{
 			print(typeof(Camera));
 			print(Camera.current);
-			OrbitCamera orbitCamera = (OrbitCamera)((Component)Camera.main).GetComponent(typeof(OrbitCamera));
+			OrbitCamera orbitCamera = (OrbitCamera)Camera.main.GetComponent(typeof(OrbitCamera));
 			if (!orbitCamera.enabled)
 			{
 				orbitCamera.enabled = true;
@@ -925,7 +860,7 @@ public class JetController : MonoBehaviour
 		{
 			if (capulting)
 			{
-				((Component)this).transform.position = ((Component)this).transform.position + ((Component)this).transform.forward * 40 * Time.deltaTime;
+				transform.position = transform.position + transform.forward * 40 * Time.deltaTime;
 			}
 		}
 		else if (playback)
@@ -954,15 +889,15 @@ public class JetController : MonoBehaviour
 				if (playerrecord)
 				{
 					print(recordIndex);
-					((Component)this).transform.position = (Vector3)recordedPlayerPos[recordIndex];
-					((Component)this).transform.rotation = (Quaternion)recordedPlayerRot[recordIndex];
+					transform.position = (Vector3)recordedPlayerPos[recordIndex];
+					transform.rotation = (Quaternion)recordedPlayerRot[recordIndex];
 				}
-				if (cvnrecord && (bool)(UnityEngine.Object)carrier)
+				if (cvnrecord && carrier)
 				{
 					carrier.transform.position = (Vector3)recordedCVNPos[recordIndex];
 					carrier.transform.rotation = (Quaternion)recordedCVNRot[recordIndex];
 				}
-				if (ddgrecord && (bool)(UnityEngine.Object)ddg)
+				if (ddgrecord && ddg)
 				{
 					ddg.transform.position = (Vector3)recordedDDGPos[recordIndex];
 					ddg.transform.rotation = (Quaternion)recordedDDGRot[recordIndex];
@@ -987,15 +922,15 @@ public class JetController : MonoBehaviour
 			recordIndex %= kReplayBufferMax;
 			if (playerrecord)
 			{
-				recordedPlayerPos[recordIndex] = ((Component)this).transform.position;
-				recordedPlayerRot[recordIndex] = ((Component)this).transform.rotation;
+				recordedPlayerPos[recordIndex] = transform.position;
+				recordedPlayerRot[recordIndex] = transform.rotation;
 			}
-			if (cvnrecord && (bool)(UnityEngine.Object)carrier)
+			if (cvnrecord && carrier)
 			{
 				recordedCVNPos[recordIndex] = carrier.transform.position;
 				recordedCVNRot[recordIndex] = carrier.transform.rotation;
 			}
-			if (ddgrecord && (bool)(UnityEngine.Object)ddg)
+			if (ddgrecord && ddg)
 			{
 				recordedDDGPos[recordIndex] = ddg.transform.position;
 				recordedDDGRot[recordIndex] = ddg.transform.rotation;
@@ -1005,12 +940,12 @@ public class JetController : MonoBehaviour
 			maxRecordIndex = recordIndex;
 			// Touching the deck with thrust above zero parents the jet to the carrier so it rides
 			// with the ship, and the thrust fades toward zero over about 0.3 s.
-			if (onCarrierDeck && !((double)thrust <= 0.0))
+			if (onCarrierDeck && !(thrust <= 0f))
 			{
-				((Component)this).gameObject.transform.parent = carrier.transform;
-				((Behaviour)((Component)((Component)this).rigidbody).constantForce).enabled = false;
+				gameObject.transform.parent = carrier.transform;
+				rigidbody.constantForce.enabled = false;
 				thrust = Mathf.Lerp(thrust, 0.0f, Time.deltaTime / 0.3f);
-				OrbitCamera orbitCamera2 = (OrbitCamera)((Component)MainCamera).GetComponent(typeof(OrbitCamera));
+				OrbitCamera orbitCamera2 = (OrbitCamera)MainCamera.GetComponent(typeof(OrbitCamera));
 				if (!orbitCamera2.enabled)
 				{
 					orbitCamera2.enabled = true;
@@ -1037,48 +972,48 @@ public class JetController : MonoBehaviour
 					switch (wireTrapped)
 					{
 					case 1:
-						WireText = RuntimeServices.op_Addition(WireText, "1st wire");
+						WireText += "1st wire";
 						break;
 					case 2:
-						WireText = RuntimeServices.op_Addition(WireText, "2nd wire");
+						WireText += "2nd wire";
 						break;
 					case 3:
-						WireText = RuntimeServices.op_Addition(WireText, "3rd wire");
+						WireText += "3rd wire";
 						break;
 					case 4:
-						WireText = RuntimeServices.op_Addition(WireText, "4th wire");
+						WireText += "4th wire";
 						break;
 					default:
-						WireText = RuntimeServices.op_Addition(WireText, "Warning");
+						WireText += "Warning";
 						break;
 					}
-					MainScript mainScript = (MainScript)UnityEngine.GameObject.Find("LoadScene").GetComponent(typeof(MainScript));
+					MainScript mainScript = (MainScript)GameObject.Find("LoadScene").GetComponent(typeof(MainScript));
 					mainScript.ShowGameWinMsg(WinMessageText, WireText, wireTrapped == 3);
 				}
 			}
-			else if (onCarrierDeck && !((double)thrust > 10.0))
+			else if (onCarrierDeck && !(thrust > 10f))
 			{
-				((Component)this).rigidbody.isKinematic = true;
+				rigidbody.isKinematic = true;
 			}
 			// Angular velocity is cleared every step, so rotation comes only from the Rotate calls
 			// in Update and the yaw torque below.
-			if (!((Component)this).rigidbody.isKinematic)
+			if (!rigidbody.isKinematic)
 			{
-				((Component)this).rigidbody.angularVelocity = Vector3.zero;
+				rigidbody.angularVelocity = Vector3.zero;
 			}
-			Vector3 currentVelocity = ((Component)this).rigidbody.velocity;
+			Vector3 currentVelocity = rigidbody.velocity;
 			JetController.speed = currentVelocity.magnitude;
 			// Metres to feet, plus a fixed 21 ft offset; for example y = 10 gives 10 × 3.28084 +
 			// 21 ≈ 53.8.
-			height = ((Component)this).transform.position.y * 3.28084f + 21f;
-			Vector3 localVelocity = ((Component)this).transform.InverseTransformDirection(currentVelocity);
+			height = transform.position.y * 3.28084f + 21f;
+			Vector3 localVelocity = transform.InverseTransformDirection(currentVelocity);
 			float verticalFlow = localVelocity.y;
 			float backwardFlow = 0f - localVelocity.z;
 			// The angle comes from the local vertical and backward airflow, in radians. Drag and
 			// lift below are both scaled by it, so their sign follows it.
 			float angleOfAttack = (0f - Mathf.Atan2(backwardFlow, verticalFlow));
 			float dragCoefficient;
-			if ((bool)gearDown)
+			if (gearDown)
 			{
 				dragCoefficient = jetconfig.dragCoff + jetconfig.dragGear;
 			}
@@ -1088,52 +1023,52 @@ public class JetController : MonoBehaviour
 			}
 			float areaC = jetconfig.areaC;
 			// Density falls off linearly with altitude; at y = 1000 it is 0.95 − 0.0549 ≈ 0.895.
-			float airDensity = 0.95f - 5.492126E-05f * ((Component)this).transform.position.y;
+			float airDensity = 0.95f - 5.492126E-05f * transform.position.y;
 			float drag = 0.5f * airDensity * currentVelocity.sqrMagnitude * dragCoefficient * areaC * angleOfAttack;
 			float liftCoefficient = jetconfig.liftCoffMax * angleOfAttack;
 			// Speed is raised to 2.5, not squared. The result is divided by mass and has gravity
 			// taken off, so it is applied as an acceleration.
-			float lift = (0.5f * airDensity * Mathf.Pow(JetController.speed, 2.5f) * areaC * liftCoefficient) / ((Component)this).rigidbody.mass - 9.81f;
-			if ((bool)jetconfig.helicopter)
+			float lift = (0.5f * airDensity * Mathf.Pow(JetController.speed, 2.5f) * areaC * liftCoefficient) / rigidbody.mass - 9.81f;
+			if (jetconfig.helicopter)
 			{
 				// The helicopter thrust lerp factor is 100 times larger than the jet's, so the
 				// heavier the body, the slower thrust follows the throttle.
-				thrust = Mathf.Lerp(thrust, deltaThrust, Time.deltaTime / ((Component)this).rigidbody.mass * 100000);
+				thrust = Mathf.Lerp(thrust, deltaThrust, Time.deltaTime / rigidbody.mass * 100000);
 			}
 			else
 			{
-				thrust = Mathf.Lerp(thrust, deltaThrust, Time.deltaTime / ((Component)this).rigidbody.mass * 1000);
+				thrust = Mathf.Lerp(thrust, deltaThrust, Time.deltaTime / rigidbody.mass * 1000);
 			}
 			// A factor of deltaTime × 1000 is above 1 at any usual frame time, so the rudder snaps
 			// to its target almost at once.
 			rudder = Mathf.Lerp(rudder, deltaRudder, Time.deltaTime * 1000);
-			if ((bool)jetconfig.helicopter)
+			if (jetconfig.helicopter)
 			{
 				float rotorForce = (thrust * jetconfig.kMaxThrust - drag) * Time.deltaTime;
 				// Euler x lies in 0 to 360, so multiplying by 3 can exceed 360 and it is clamped.
 				// The cos and sin split rotor force between up and forward.
-				float pitchAngle = ((Component)this).transform.localEulerAngles.x * 3;
-				if ((double)pitchAngle > 360.0)
+				float pitchAngle = transform.localEulerAngles.x * 3;
+				if (pitchAngle > 360f)
 				{
 					pitchAngle = 360f;
 				}
-				else if ((double)pitchAngle < -360.0)
+				else if (pitchAngle < -360f)
 				{
 					pitchAngle = -360f;
 				}
-				((Component)this).rigidbody.AddRelativeForce(0f, rotorForce * Mathf.Cos(pitchAngle * ((float)Math.PI / 180f)), rotorForce * Mathf.Sin(pitchAngle * ((float)Math.PI / 180f)), ForceMode.Acceleration);
+				rigidbody.AddRelativeForce(0f, rotorForce * Mathf.Cos(pitchAngle * ((float)Math.PI / 180f)), rotorForce * Mathf.Sin(pitchAngle * ((float)Math.PI / 180f)), ForceMode.Acceleration);
 			}
 			else
 			{
 				// takeOffLift is a countdown in seconds, set to 2 in Update when the nose is
 				// pulled up on the ground, and it adds an upward push scaled by speed.
-				if ((double)takeOffLift > 0.0)
+				if (takeOffLift > 0f)
 				{
-					((Component)this).rigidbody.AddRelativeForce(Vector3.up * ((Component)this).rigidbody.mass * 0.36f * JetController.speed);
+					rigidbody.AddRelativeForce(Vector3.up * rigidbody.mass * 0.36f * JetController.speed);
 					print("BS LIFTING");
 					takeOffLift -= Time.deltaTime;
 				}
-				((Component)this).rigidbody.AddRelativeForce(0f, lift, (thrust * jetconfig.kMaxThrust - drag) * Time.deltaTime, ForceMode.Acceleration);
+				rigidbody.AddRelativeForce(0f, lift, (thrust * jetconfig.kMaxThrust - drag) * Time.deltaTime, ForceMode.Acceleration);
 			}
 			float tiltSensitivity = default(float);
 			// Sensitivity values outside 0 to 2 fall back to the same gain as 0.
@@ -1160,14 +1095,14 @@ public class JetController : MonoBehaviour
 			camRotation = Vector2.zero;
 			if (!useTilt)
 			{
-				if (!(bool)(UnityEngine.Object)moveJoystick)
+				if (!moveJoystick)
 				{
 					moveJoystick = (Joystick)UnityEngine.Object.FindObjectOfType(typeof(Joystick));
 				}
-				if ((bool)(UnityEngine.Object)moveJoystick)
+				if (moveJoystick)
 				{
 					Vector2 stickPosition = new Vector2(Joystick.position.x, Joystick.position.y);
-					if ((double)stickPosition.y != 0.0)
+					if (stickPosition.y != 0f)
 					{
 						acceleration.x = stickPosition.y / 2.5f;
 					}
@@ -1175,7 +1110,7 @@ public class JetController : MonoBehaviour
 					{
 						acceleration.x = 0;
 					}
-					if ((double)stickPosition.x != 0.0)
+					if (stickPosition.x != 0f)
 					{
 						acceleration.y = (0f - stickPosition.x) / 2.5f;
 					}
@@ -1198,7 +1133,7 @@ public class JetController : MonoBehaviour
 				acceleration *= tiltSensitivity;
 				// After gain, tilt input longer than 1 is normalised so no tilt exceeds full
 				// deflection.
-				if (!((double)acceleration.sqrMagnitude <= 1.0))
+				if (!(acceleration.sqrMagnitude <= 1f))
 				{
 					acceleration.Normalize();
 				}
@@ -1218,21 +1153,21 @@ public class JetController : MonoBehaviour
 			float yawTorque = 0f;
 			if (onCarrierDeck)
 			{
-				camRotation = (Vector2)new Vector3(0f, 0f, 0f);
+				camRotation = Vector2.zero;
 			}
 			// Euler z wraps around 360, so small right banks sit just above 0 and left banks just
 			// below 360. Each band within 45° produces a yaw torque against the bank.
-			if (((Component)this).transform.localEulerAngles.z > 0f && !((double)((Component)this).transform.localEulerAngles.z > (double)maxBankAngle))
+			if (transform.localEulerAngles.z > 0f && !(transform.localEulerAngles.z > maxBankAngle))
 			{
-				yawTorque = 0f - ((Component)this).transform.localEulerAngles.z * bankScale;
+				yawTorque = 0f - transform.localEulerAngles.z * bankScale;
 			}
-			else if (!(((Component)this).transform.localEulerAngles.z < 360 - maxBankAngle) && !((double)((Component)this).transform.localEulerAngles.z >= 360.0))
+			else if (!(transform.localEulerAngles.z < 360 - maxBankAngle) && !(transform.localEulerAngles.z >= 360f))
 			{
-				yawTorque = (360f - ((Component)this).transform.localEulerAngles.z) * bankScale;
+				yawTorque = (360f - transform.localEulerAngles.z) * bankScale;
 			}
 			// Any non-zero rudder overrides the bank-coupled yaw. Both branches compute the same
 			// value.
-			if ((double)rudder != 0.0)
+			if (rudder != 0f)
 			{
 				yawTorque = ((!jetconfig.helicopter) ? (rudder * 20 * bankScale) : (rudder * 20 * bankScale));
 			}
@@ -1246,11 +1181,11 @@ public class JetController : MonoBehaviour
 			{
 				yawTorque = 0f;
 			}
-			((Component)this).rigidbody.AddRelativeTorque(0f, yawTorque, 0f);
+			rigidbody.AddRelativeTorque(0f, yawTorque, 0f);
 		}
 		else
 		{
-			((Component)this).rigidbody.isKinematic = true;
+			rigidbody.isKinematic = true;
 		}
 	}
 
@@ -1284,13 +1219,13 @@ public class JetController : MonoBehaviour
 		{
 			// The sea is re-centred under the jet once it drifts more than 10000 units on x or z,
 			// so the plane never flies off its edge.
-			if (Mathf.Abs(((Component)this).transform.position.z - seaShader.transform.position.z) > 10000f || Mathf.Abs(((Component)this).transform.position.x - seaShader.transform.position.x) > 10000f)
+			if (Mathf.Abs(transform.position.z - seaShader.transform.position.z) > 10000f || Mathf.Abs(transform.position.x - seaShader.transform.position.x) > 10000f)
 			{
-				float coordinate = ((Component)this).transform.position.x;
+				float coordinate = transform.position.x;
 				Vector3 position = seaShader.transform.position;
 				position.x = coordinate;
 				seaShader.transform.position = position;
-				coordinate = ((Component)this).transform.position.z;
+				coordinate = transform.position.z;
 				Vector3 position2 = seaShader.transform.position;
 				position2.z = coordinate;
 				seaShader.transform.position = position2;
@@ -1308,33 +1243,33 @@ public class JetController : MonoBehaviour
 				}
 				scaledCamRot.y = 0f;
 			}
-			((Component)this).transform.Rotate(0f - scaledCamRot.y, 0f, 0f - scaledCamRot.x, Space.Self);
+			transform.Rotate(0f - scaledCamRot.y, 0f, 0f - scaledCamRot.x, Space.Self);
 			if (JetController.speed > 30 && Mathf.Abs(camRotation.y) > 0.25f)
 			{
-				if (showWingTrails && (bool)(UnityEngine.Object)RightWingTrail && (bool)(UnityEngine.Object)LeftWingTrail)
+				if (showWingTrails && RightWingTrail && LeftWingTrail)
 				{
 					RightWingTrail.emit = true;
 					LeftWingTrail.emit = true;
 				}
 			}
-			else if (showWingTrails && (bool)(UnityEngine.Object)RightWingTrail && (bool)(UnityEngine.Object)LeftWingTrail)
+			else if (showWingTrails && RightWingTrail && LeftWingTrail)
 			{
 				RightWingTrail.emit = false;
 				LeftWingTrail.emit = false;
 			}
-			if (HSabilizerR != null && (bool)(UnityEngine.Object)HSabilizerL)
+			if (HSabilizerR != null && HSabilizerL)
 			{
 				int stabilizerAngle = 15;
 				// Pitch and roll inputs are each clamped to ±0.9 and scaled by 2.5 × 15°. The
 				// right side subtracts pitch and the left adds it, so the stabilizers move
 				// differentially.
-				float deflection = 0f - ((double)camRotation.x < 0.0 ? Mathf.Max(camRotation.x, -0.9f) : Mathf.Min(camRotation.x, 0.9f)) + (((double)camRotation.y < 0.0) ? Mathf.Max(camRotation.y, -0.9f) : Mathf.Min(camRotation.y, 0.9f));
+				float deflection = 0f - (camRotation.x < 0f ? Mathf.Max(camRotation.x, -0.9f) : Mathf.Min(camRotation.x, 0.9f)) + ((camRotation.y < 0f) ? Mathf.Max(camRotation.y, -0.9f) : Mathf.Min(camRotation.y, 0.9f));
 				deflection *= 2.5f;
 				if (HSabilizerR.transform.localRotation != Quaternion.Euler(0f - deflection * stabilizerAngle, 0f, 0f))
 				{
 					HSabilizerR.transform.localRotation = Quaternion.Lerp(HSabilizerR.transform.localRotation, Quaternion.Euler(0f - deflection * stabilizerAngle, 0f, 0f), Time.deltaTime * 10);
 				}
-				deflection = (((double)camRotation.x < 0.0) ? Mathf.Max(camRotation.x, -0.9f) : Mathf.Min(camRotation.x, 0.9f)) + (((double)camRotation.y < 0.0) ? Mathf.Max(camRotation.y, -0.9f) : Mathf.Min(camRotation.y, 0.9f));
+				deflection = ((camRotation.x < 0f) ? Mathf.Max(camRotation.x, -0.9f) : Mathf.Min(camRotation.x, 0.9f)) + ((camRotation.y < 0f) ? Mathf.Max(camRotation.y, -0.9f) : Mathf.Min(camRotation.y, 0.9f));
 				deflection *= 2.5f;
 				if (HSabilizerL.transform.localRotation != Quaternion.Euler(0f - deflection * stabilizerAngle, 0f, 0f))
 				{
