@@ -80,7 +80,7 @@ public class playercollisions : MonoBehaviour
             rWheelCollider = (SphereCollider)GameObject.Find("RIghtRearWheel").GetComponentInChildren(typeof(SphereCollider));
         guiLoading = GameObject.Find("GUILoading");
         // Static and shared, so the most recent Start overwrites it for every instance.
-        jetconfig = (JetConfig)(((Component)this).gameObject.GetComponent(typeof(JetConfig)));
+        jetconfig = (JetConfig)gameObject.GetComponent(typeof(JetConfig));
         // GetInt returns 0 for a missing key, so wing trails and tire smoke are off unless the
         // preference was saved as nonzero.
         if (PlayerPrefs.GetInt("displaywingtrails") == 0)
@@ -95,26 +95,26 @@ public class playercollisions : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerStay(Collider other)
     {
-        if (!crashing && ((Component)other).gameObject.tag == "land" && !groundCrash)
+        if (!crashing && other.gameObject.tag == "land" && !groundCrash)
         {
             // Set before PlaneDestoryed so other trigger and collision handlers in the same frame
             // see the crash and skip.
             crashing = true;
             groundCrash = true;
-            ((Component)this).audio.clip = waterCrash;
-            ((Component)this).audio.Play();
+            audio.clip = waterCrash;
+            audio.Play();
             PlaneDestoryed();
         }
     }
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        print(((Component)this).tag + "   " + ((UnityEngine.Object)this).name + " Hit " + ((UnityEngine.Object)((Component)other).gameObject).name + "   " + ((Component)other).gameObject.tag + "   " + ((UnityEngine.Object)((Component)this).gameObject).name);
+        print(tag + "   " + name + " Hit " + other.gameObject.name + "   " + other.gameObject.tag + "   " + gameObject.name);
     }
 
     public virtual void OnTriggerExit(Collider other)
     {
-        print(((Component)this).tag + "   " + ((UnityEngine.Object)this).name + " Hit " + ((UnityEngine.Object)((Component)other).gameObject).name + "   " + ((Component)other).gameObject.tag + "   " + ((UnityEngine.Object)((Component)this).gameObject).name);
+        print(tag + "   " + name + " Hit " + other.gameObject.name + "   " + other.gameObject.tag + "   " + gameObject.name);
     }
 
     /// <summary>
@@ -141,15 +141,12 @@ public class playercollisions : MonoBehaviour
         if (!jetconfig.helicopter && JetController.onGround)
         {
             bool allow = false;
-            Collider[] hitColliders = Physics.OverlapSphere(((Component)fWHeelCollider).transform.position, fWHeelCollider.radius * 2);
-            Collider[] tempArray34 = hitColliders;
-            int tempArray35 = 0;
-            for (int tempArray36 = tempArray34.Length; tempArray35 < tempArray36; tempArray35++)
+            Collider[] hitColliders = Physics.OverlapSphere(fWHeelCollider.transform.position, fWHeelCollider.radius * 2);
+            foreach (Collider hitCollider in hitColliders)
             {
-                Collider myColl2 = tempArray34[tempArray35];
                 // The wheel's own collider and the body always sit inside the probe, so they are
                 // not counted as ground.
-                if (myColl2.name != "FrontWheel" && myColl2.name != "ColliderBody")
+                if (hitCollider.name != "FrontWheel" && hitCollider.name != "ColliderBody")
                 {
                     allow = true;
                     break;
@@ -158,13 +155,10 @@ public class playercollisions : MonoBehaviour
             // Later wheels are probed only while no contact has been found yet.
             if (!allow)
             {
-                hitColliders = Physics.OverlapSphere(((Component)lWheelCollider).transform.position, lWheelCollider.radius * 2);
-                Collider[] tempArray37 = hitColliders;
-                int tempArray38 = 0;
-                for (int tempArray39 = tempArray37.Length; tempArray38 < tempArray39; tempArray38++)
+                hitColliders = Physics.OverlapSphere(lWheelCollider.transform.position, lWheelCollider.radius * 2);
+                foreach (Collider hitCollider in hitColliders)
                 {
-                    Collider myColl2 = tempArray37[tempArray38];
-                    if (myColl2.name != "LeftRearWheel" && myColl2.name != "ColliderBody")
+                    if (hitCollider.name != "LeftRearWheel" && hitCollider.name != "ColliderBody")
                     {
                         allow = true;
                         break;
@@ -173,13 +167,10 @@ public class playercollisions : MonoBehaviour
             }
             if (!allow)
             {
-                hitColliders = Physics.OverlapSphere(((Component)rWheelCollider).transform.position, rWheelCollider.radius * 2);
-                Collider[] tempArray40 = hitColliders;
-                int tempArray41 = 0;
-                for (int tempArray42 = tempArray40.Length; tempArray41 < tempArray42; tempArray41++)
+                hitColliders = Physics.OverlapSphere(rWheelCollider.transform.position, rWheelCollider.radius * 2);
+                foreach (Collider hitCollider in hitColliders)
                 {
-                    Collider myColl2 = tempArray40[tempArray41];
-                    if (myColl2.name != "RIghtRearWheel" && myColl2.name != "ColliderBody")
+                    if (hitCollider.name != "RIghtRearWheel" && hitCollider.name != "ColliderBody")
                     {
                         allow = true;
                         break;
@@ -202,11 +193,8 @@ public class playercollisions : MonoBehaviour
     {
         if (!jetconfig.helicopter)
         {
-            ContactPoint[] tempArray1 = collisionInfo.contacts;
-            int tempArray2 = 0;
-            for (int tempArray3 = tempArray1.Length; tempArray2 < tempArray3; tempArray2++)
+            foreach (ContactPoint contact in collisionInfo.contacts)
             {
-                ContactPoint contact = tempArray1[tempArray2];
                 if (contact.thisCollider.name == "FrontWheel" || contact.thisCollider.name == "LeftRearWheel" || contact.thisCollider.name == "RIghtRearWheel" || contact.otherCollider.name == "FrontWheel" || contact.otherCollider.name == "LeftRearWheel" || contact.otherCollider.name == "RIghtRearWheel")
                 {
                     JetController.onGround = true;
@@ -226,26 +214,20 @@ public class playercollisions : MonoBehaviour
             // Friction is zeroed on every new collision. OnCollisionStay restores it only for
             // wheel contacts.
             JetController.wheelFriction = 0;
-            ContactPoint[] tempArray1 = collision.contacts;
-            int tempArray2 = 0;
-            for (int tempArray3 = tempArray1.Length; tempArray2 < tempArray3; tempArray2++)
+            foreach (ContactPoint contact in collision.contacts)
             {
-                ContactPoint contact = tempArray1[tempArray2];
                 print(contact.thisCollider.name + " - " + contact.otherCollider.name);
                 // Each crash branch sets crashing and leaves the loop, so PlaneDestoryed runs at most
                 // once per collision.
-                if (((Component)contact.otherCollider).tag == "sea")
+                if (contact.otherCollider.tag == "sea")
                 {
                     crashing = true;
-                    ((Component)this).audio.clip = waterCrash;
-                    ((Component)this).audio.Play();
-                    int tempArray4 = 0;
+                    audio.clip = waterCrash;
+                    audio.Play();
                     // Only a sea impact fires the flight alarms.
-                    GameObject[] tempArray5 = GameObject.FindGameObjectsWithTag("flightalarm");
-                    for (int tempArray6 = tempArray5.Length; tempArray4 < tempArray6; tempArray4++)
+                    foreach (GameObject alarm in GameObject.FindGameObjectsWithTag("flightalarm"))
                     {
-                        GameObject item = tempArray5[tempArray4];
-                        item.SendMessage("TriggerFlightAlarm");
+                        alarm.SendMessage("TriggerFlightAlarm");
                     }
                     PlaneDestoryed();
                     break;
@@ -254,46 +236,46 @@ public class playercollisions : MonoBehaviour
                 if (contact.otherCollider.name == "F14_03" || contact.otherCollider.name == "F18_05")
                 {
                     crashing = true;
-                    ((Component)this).audio.clip = waterCrash;
-                    ((Component)this).audio.Play();
+                    audio.clip = waterCrash;
+                    audio.Play();
                     PlaneDestoryed();
                     break;
                 }
                 // A ddg contact by any part other than the body, or while on the pad, takes none
                 // of the later branches and is ignored.
-                if (((Component)contact.otherCollider).tag == "ddg" && contact.thisCollider.name == "ColliderBody")
+                if (contact.otherCollider.tag == "ddg" && contact.thisCollider.name == "ColliderBody")
                 {
                     if (typeof(HeliPadWin) != null && !HeliPadWin.onPad)
                     {
                         crashing = true;
-                        ((Component)this).audio.clip = waterCrash;
-                        ((Component)this).audio.Play();
+                        audio.clip = waterCrash;
+                        audio.Play();
                         PlaneDestoryed();
                         break;
                     }
                 }
-                else if (((Component)contact.otherCollider).tag == "ship")
+                else if (contact.otherCollider.tag == "ship")
                 {
                     crashing = true;
-                    ((Component)this).audio.clip = waterCrash;
-                    ((Component)this).audio.Play();
+                    audio.clip = waterCrash;
+                    audio.Play();
                     PlaneDestoryed();
                     break;
                 }
-                else if (((Component)contact.otherCollider).tag == "land" && contact.thisCollider.name != "FrontWheel" && contact.thisCollider.name != "LeftRearWheel" && contact.thisCollider.name != "RIghtRearWheel")
+                else if (contact.otherCollider.tag == "land" && contact.thisCollider.name != "FrontWheel" && contact.thisCollider.name != "LeftRearWheel" && contact.thisCollider.name != "RIghtRearWheel")
                 {
                     crashing = true;
-                    ((Component)this).audio.clip = waterCrash;
-                    ((Component)this).audio.Play();
+                    audio.clip = waterCrash;
+                    audio.Play();
                     PlaneDestoryed();
                     break;
                 }
-                else if (((Component)contact.otherCollider).tag == "enemy" || ((Component)contact.otherCollider).tag == "aircraft")
+                else if (contact.otherCollider.tag == "enemy" || contact.otherCollider.tag == "aircraft")
                 {
-                    ((Component)contact.otherCollider).gameObject.SendMessage("MidAirCollision", SendMessageOptions.DontRequireReceiver);
+                    contact.otherCollider.gameObject.SendMessage("MidAirCollision", SendMessageOptions.DontRequireReceiver);
                     crashing = true;
-                    ((Component)this).audio.clip = waterCrash;
-                    ((Component)this).audio.Play();
+                    audio.clip = waterCrash;
+                    audio.Play();
                     PlaneDestoryed();
                     break;
                 }
@@ -310,11 +292,11 @@ public class playercollisions : MonoBehaviour
                             if (contact.thisCollider.name == "FrontWheel" || contact.thisCollider.name == "LeftRearWheel" || contact.thisCollider.name == "RIghtRearWheel")
                             {
                                 print("wheel hit");
-                                ((Component)this).audio.clip = tireScreech;
-                                ((Component)this).audio.Play();
+                                audio.clip = tireScreech;
+                                audio.Play();
                                 // Smoke needs the wing-trail preference on and both emitters found
                                 // in Start.
-                                if (showWingTrails && (bool)rearRightTireSmoke && (bool)rearLeftTireSmoke)
+                                if (showWingTrails && rearRightTireSmoke && rearLeftTireSmoke)
                                 {
                                     rearRightTireSmoke.Emit();
                                     rearLeftTireSmoke.Emit();
@@ -329,8 +311,8 @@ public class playercollisions : MonoBehaviour
                                 case "ColliderRightWing":
                                 {
                                     crashing = true;
-                                    ((Component)this).audio.clip = cvnCrash;
-                                    ((Component)this).audio.Play();
+                                    audio.clip = cvnCrash;
+                                    audio.Play();
                                     PlaneDestoryed();
                                     return;
                                 }
@@ -352,17 +334,13 @@ public class playercollisions : MonoBehaviour
     /// </summary>
     public virtual void PlaneDestoryed()
     {
-        GameObject camera = GameObject.Find("Body");
-        Component[] tempArray7 = camera.GetComponents(typeof(AudioSource));
-        Component[] tempArray8 = tempArray7;
-        int tempArray9 = 0;
-        for (int tempArray10 = tempArray8.Length; tempArray9 < tempArray10; tempArray9++)
+        GameObject body = GameObject.Find("Body");
+        foreach (AudioSource source in body.GetComponents(typeof(AudioSource)))
         {
-            AudioSource source = (AudioSource)tempArray8[tempArray9];
             source.Stop();
         }
         JetController.jetAlive = false;
-        UnityEngine.Object.Instantiate(jetExplosion, camera.transform.position, camera.transform.rotation);
+        UnityEngine.Object.Instantiate(jetExplosion, body.transform.position, body.transform.rotation);
         // DelayedDestory clears crashing. The static keeps its value through LoadLevel, so the
         // reloaded scene would otherwise never detect a crash.
         StartCoroutine_Auto(DelayedDestory(0.01F));
@@ -376,35 +354,27 @@ public class playercollisions : MonoBehaviour
     public virtual void ToggleVisibility()
     {
         StartCoroutine_Auto(DelayedLoadingGUI(1.5F));
-        if ((bool)jetLights)
+        if (jetLights)
             jetLights.SetActiveRecursively(false);
-        if ((bool)lrl)
+        if (lrl)
             lrl.SetActiveRecursively(false);
-        if ((bool)rrl)
+        if (rrl)
             rrl.SetActiveRecursively(false);
-        if ((bool)engines)
+        if (engines)
             engines.SetActiveRecursively(false);
-        if ((bool)gui)
+        if (gui)
         {
             gui.SetActiveRecursively(false);
             // Re-enabled after the GUI is switched off so the pause button stays usable.
-            if ((bool)PauseBtn)
+            if (PauseBtn)
                 PauseBtn.active = true;
         }
-        Component[] tempArray11 = ((Component)this).gameObject.GetComponentsInChildren(typeof(Transform));
-        Component[] tempArray12 = tempArray11;
-        int tempArray13 = 0;
-        for (int tempArray14 = tempArray12.Length; tempArray13 < tempArray14; tempArray13++)
+        foreach (Transform child in gameObject.GetComponentsInChildren(typeof(Transform)))
         {
-            Transform child = (Transform)tempArray12[tempArray13];
-            Component[] tempArray15 = ((Component)child).gameObject.GetComponents(typeof(AudioSource));
-            Component[] tempArray16 = tempArray15;
-            int tempArray17 = 0;
-            for (int tempArray18 = tempArray16.Length; tempArray17 < tempArray18; tempArray17++)
+            foreach (AudioSource source in child.gameObject.GetComponents(typeof(AudioSource)))
             {
-                AudioSource source = (AudioSource)tempArray16[tempArray17];
                 // Only sources playing the "idle" clip are stopped; the other sounds keep playing.
-                if (((UnityEngine.Object)source.clip).name == "idle")
+                if (source.clip.name == "idle")
                 {
                     source.Stop();
                 }
@@ -412,13 +382,9 @@ public class playercollisions : MonoBehaviour
         }
         // Only renderers are disabled. The object stays active, so the reload coroutine running on
         // it keeps going.
-        Component[] tempArray19 = ((Component)this).gameObject.GetComponentsInChildren(typeof(Renderer));
-        Component[] tempArray20 = tempArray19;
-        int tempArray21 = 0;
-        for (int tempArray22 = tempArray20.Length; tempArray21 < tempArray22; tempArray21++)
+        foreach (Renderer childRenderer in gameObject.GetComponentsInChildren(typeof(Renderer)))
         {
-            Renderer child2 = (Renderer)tempArray20[tempArray21];
-            child2.enabled = false;
+            childRenderer.enabled = false;
         }
     }
 
@@ -429,8 +395,8 @@ public class playercollisions : MonoBehaviour
 
     public virtual void DelayedDestoryWithSound(float waitTime)
     {
-        ((Component)this).audio.clip = waterCrash;
-        ((Component)this).audio.Play();
+        audio.clip = waterCrash;
+        audio.Play();
         StartCoroutine_Auto(DelayedDestory(waitTime));
     }
 
@@ -444,10 +410,10 @@ public class playercollisions : MonoBehaviour
     public virtual IEnumerator DelayedLoadShow(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        if ((bool)guiLoading)
+        if (guiLoading)
         {
             guiLoading.guiText.enabled = true;
-            if ((bool)(GUITexture)guiLoading.GetComponentInChildren(typeof(GUITexture)))
+            if (guiLoading.GetComponentInChildren(typeof(GUITexture)))
                 ((GUITexture)guiLoading.GetComponentInChildren(typeof(GUITexture))).enabled = true;
         }
     }
