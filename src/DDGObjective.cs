@@ -69,7 +69,7 @@ public class DDGObjective : MonoBehaviour {
 		
 		// The help check waits a delay read from prefs; a missing key gives 0, so it runs on the
 		// next frame.
-		yield return new WaitForSeconds((float)PlayerPrefs.GetFloat("helpDelay"));
+		yield return new WaitForSeconds(PlayerPrefs.GetFloat("helpDelay"));
 		
 		ShowHelp();
 		

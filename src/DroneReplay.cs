@@ -17,7 +17,7 @@ public class DroneReplay : MonoBehaviour {
 		// drone is hidden and the explosion spawned.
 		if(!BQMController.gunkilled) (Aim9.GetComponentInChildren(typeof(shipmove)) as shipmove).enabled = true;
 		
-		yield return new WaitForSeconds((float)0.2);
+		yield return new WaitForSeconds(0.2f);
 		
 		var renderers = GetComponentsInChildren(typeof(Renderer));
 		foreach(Renderer renderer in renderers) {
@@ -26,7 +26,7 @@ public class DroneReplay : MonoBehaviour {
 		
 		Instantiate(Explosion, gameObject.transform.position, gameObject.transform.rotation);
 		
-		StartCoroutine(DelayedExit((float)1));
+		StartCoroutine(DelayedExit(1));
 	}
 	
 	public IEnumerator DelayedExit(float waitTime){
@@ -47,7 +47,7 @@ public class DroneReplay : MonoBehaviour {
 		guiButtons.SetActiveRecursively(false);
 		
 		// The drone flies on for 5 s of replay before it is destroyed.
-		StartCoroutine(DeplayedDestory((float)5));
+		StartCoroutine(DeplayedDestory(5));
 	}
 	
 	// Update is called once per frame

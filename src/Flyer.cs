@@ -94,10 +94,10 @@ public class Flyer : MonoBehaviour{
               
                // Roll between 0 and 90 maps to a negative turn factor, e.g. roll 30 gives -0.66.
                if( !(Input.GetAxis("Horizontal") > 0) && !(rotationz <= 0) && !(rotationz >= 90) )
-                         {this.rightleftsoft = ((float)rotationz * 2.2f) / 100 * (-1) ; }  
+                         {this.rightleftsoft = (rotationz * 2.2f) / 100 * (-1) ; }  
                          
                 if( !(Input.GetAxis("Horizontal") < 0) && !(rotationz <= 270))       
-                  {this.rightleftsoft = 7.92f - (((float)rotationz * 2.2f) / 100);}       
+                  {this.rightleftsoft = 7.92f - ((rotationz * 2.2f) / 100);}       
                 
                 if( this.rightleftsoft <= -1){this.rightleftsoft = -1;}
                 if( this.rightleftsoft >= 1){this.rightleftsoft = 1    ;}
@@ -107,10 +107,10 @@ public class Flyer : MonoBehaviour{
 				this.rightleftsoftabs = Mathf.Abs(this.rightleftsoft);
 				
 				//pitch-status
-				if( rotationx < 90 ){this.divesalto = (float)(rotationx / 100.0f);}
+				if( rotationx < 90 ){this.divesalto = rotationx / 100.0f;}
 				// Pitch exactly 90 leaves divesalto at its previous value.
 				if( rotationx > 90 ){this.divesalto = -0.2f;} // penalty for sommersaults
-				if( rotationx < 90 ){this.diveblocker = (float)(rotationx / 200.0f);}
+				if( rotationx < 90 ){this.diveblocker = rotationx / 200.0f;}
 				else {this.diveblocker = 0;}
 				
 	
@@ -169,10 +169,9 @@ public class Flyer : MonoBehaviour{
                   }
 				
                if(Input.GetKey ("1")) {
-                              var CharY = 200;
-                               var Pos = transform.position;
-                               Pos.y = CharY;
-                               transform.position = Pos;
+                               var pos = transform.position;
+                               pos.y = 200;
+                               transform.position = pos;
                                Flyer.speed = 700;                             
                             }
                }
@@ -180,17 +179,17 @@ public class Flyer : MonoBehaviour{
 			// gameflow-controlling
 		
 			//borders - vice versa map
-			if( transform.position.x >= 900.0f){var CharX1 = 0; var Pos3 = transform.position; Pos3.x = CharX1; transform.position = Pos3;
+			if( transform.position.x >= 900.0f){var pos = transform.position; pos.x = 0; transform.position = pos;
             }
-			else if(transform.position.x <= -900.0f){var CharX2 = 900.0f; var Pos7 = transform.position; Pos7.x = CharX2; transform.position = Pos7;
+			else if(transform.position.x <= -900.0f){var pos = transform.position; pos.x = 900.0f; transform.position = pos;
             }
-			else if(transform.position.z >= 900.0f){var CharZ1 = 0; var Pos5 = transform.position; Pos5.z = CharZ1; transform.position = Pos5;
+			else if(transform.position.z >= 900.0f){var pos = transform.position; pos.z = 0; transform.position = pos;
             }
-			else if(transform.position.z <= -900.0f){var CharZ2 = 900.0f; var Pos6 = transform.position; Pos6.z = CharZ2; transform.position = Pos6;
+			else if(transform.position.z <= -900.0f){var pos = transform.position; pos.z = 900.0f; transform.position = pos;
             }
 			
 			//charheight
-			if(Flyer.positiony > 1000) {var CharH1 = 1000; var Pos4 = transform.position; Pos4.y = CharH1; transform.position = Pos4;}
+			if(Flyer.positiony > 1000) {var pos = transform.position; pos.y = 1000; transform.position = pos;}
 			
     }
 	   

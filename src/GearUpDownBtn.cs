@@ -26,7 +26,7 @@ public class GearUpDownBtn : MonoBehaviour {
 				//touch begin
 				if (touch.phase == TouchPhase.Began) {
 					//detect up and down button
-					if (((GUIElement)guiTexture).HitTest(  touch.position)) {
+					if (guiTexture.HitTest(  touch.position)) {
 						// Looked up on every press, since the jet under playerParent may change or
 						// be missing.
 						jc = (JetController)playerParent.GetComponentInChildren(typeof(JetController));

@@ -25,7 +25,7 @@ public class HUDScript : MonoBehaviour {
     /// <summary>
     /// Integer division: 60/20 gives 3 units of tape per degree.
     /// </summary>
-    private float DegreesPerPixel = 60/20;
+    private float PixelsPerDegree = 60/20;
     private float kBearingOffSet;
     public GameObject HUDEnemeyMarkerPrefab;
     private GameObject[] HUDEnemeyMarkers;
@@ -88,9 +88,8 @@ public class HUDScript : MonoBehaviour {
                MajMarkers[i].transform.parent = BearingParent.transform;
                MajMarkers[i].transform.localEulerAngles = new Vector3(0,0,0);
                // Local z of 61 matches the other HUD pieces so all sit on the same plane.
-               var zPos = 61;
                var majMarker = MajMarkers[i].transform.localPosition;
-               majMarker.z = zPos;
+               majMarker.z = 61;
                MajMarkers[i].transform.localPosition = majMarker;
                MajTextMarkers[i] = (GameObject)Instantiate(MajMarkerTextPreFab, new Vector3(0,0,0), Quaternion.identity);
 
@@ -105,9 +104,8 @@ public class HUDScript : MonoBehaviour {
                MajTextMarkers[i].transform.parent = BearingParent.transform;
                MajMarkerTextPreFabTextMesh[i] = (TextMesh)MajTextMarkers[i].GetComponent(typeof(TextMesh));
                MajTextMarkers[i].transform.localEulerAngles = new Vector3(0,0,0);
-               var zPosText = 61;
                var majText = MajTextMarkers[i].transform.localPosition;
-               majText.z = zPosText;
+               majText.z = 61;
                MajTextMarkers[i].transform.localPosition = majText;
 
                MinMarkers[i] = (GameObject)Instantiate(MinMarkerPreFab, new Vector3(0,0,0), Quaternion.identity);
@@ -121,40 +119,33 @@ public class HUDScript : MonoBehaviour {
                MinMarkers[i].transform.position = tempMinPos2;
                MinMarkers[i].transform.parent = BearingParent.transform;
                MinMarkers[i].transform.localEulerAngles = new Vector3(0,0,0);
-               var zPosMin = 61;
                var minMarker = MinMarkers[i].transform.localPosition;
-               minMarker.z = zPosMin;
+               minMarker.z = 61;
                MinMarkers[i].transform.localPosition = minMarker;
           }
           HUDAltText = (GameObject)Instantiate(HUDAltTextPreFab, new Vector3(0,0,0), Quaternion.identity);
           HUDAltText.transform.parent = BearingParent.transform;
-          var pos = 10;
           var altPos = HUDAltText.transform.localPosition;
-          altPos.y = pos;
+          altPos.y = 10;
           HUDAltText.transform.localPosition = altPos;
-          var pos1 = 30;
           var altPos1 = HUDAltText.transform.localPosition;
-          altPos1.x = pos1;
+          altPos1.x = 30;
           HUDAltText.transform.localPosition = altPos1;
-          var zPosAlt = 61;
           var altPos2 = HUDAltText.transform.localPosition;
-          altPos2.z = zPosAlt;
+          altPos2.z = 61;
           HUDAltText.transform.localPosition = altPos2;
           HUDAltText.transform.localRotation = Quaternion.identity;
           HUDAltTextMesh = (TextMesh)HUDAltText.GetComponent(typeof(TextMesh));
           HUDSpeedText = (GameObject)Instantiate(HUDSpeedTextPreFab, new Vector3(0,0,0), Quaternion.identity);
           HUDSpeedText.transform.parent = BearingParent.transform;
-          var pos2 = 10;
           var speedPos = HUDSpeedText.transform.localPosition;
-          speedPos.y = pos2;
+          speedPos.y = 10;
           HUDSpeedText.transform.localPosition = speedPos;
-          var pos3 = -20;
           var speedPos1 = HUDSpeedText.transform.localPosition;
-          speedPos1.x = pos3;
+          speedPos1.x = -20;
           HUDSpeedText.transform.localPosition = speedPos1;
-          var zPosSpeed = 61;
           var speedPos2 = HUDSpeedText.transform.localPosition;
-          speedPos2.z = zPosSpeed;
+          speedPos2.z = 61;
           HUDSpeedText.transform.localPosition = speedPos2;
           HUDSpeedText.transform.localRotation = Quaternion.identity;
           HUDSpeedTextMesh = (TextMesh)HUDSpeedText.GetComponent(typeof(TextMesh));
@@ -231,7 +222,7 @@ public class HUDScript : MonoBehaviour {
                         MajTextMarkers[majCurrentMarker].active = true;
                    }
                    // The label is shifted 2.25 units left of its tick.
-                   var offsetHere = ((kBearingOffSet + (currentXOffSet * DegreesPerPixel)) - 2.25f);
+                   var offsetHere = ((kBearingOffSet + (currentXOffSet * PixelsPerDegree)) - 2.25f);
                    var majText = MajTextMarkers[majCurrentMarker].transform.localPosition;
                    majText.x = offsetHere;
                    MajTextMarkers[majCurrentMarker].transform.localPosition = majText;
@@ -243,7 +234,7 @@ public class HUDScript : MonoBehaviour {
                if(!currMark.active){
                     currMark.active = true;
                }
-               var offSet = kBearingOffSet + (currentXOffSet * DegreesPerPixel);
+               var offSet = kBearingOffSet + (currentXOffSet * PixelsPerDegree);
                var currMarkPos = currMark.transform.localPosition;
                currMarkPos.x = offSet;
                currMark.transform.localPosition = currMarkPos;

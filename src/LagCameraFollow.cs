@@ -7,7 +7,7 @@ public class LagCameraFollow : MonoBehaviour
     private int tiltAngle = 8;
     public GameObject target;
     private JetController jc;
-    private float sign = (float)1;
+    private float sign = 1;
     /// <summary>
     /// Static, so one flag governs every camera using this script.
     /// </summary>

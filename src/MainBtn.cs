@@ -46,7 +46,7 @@ public class MainBtn : MonoBehaviour
 		{
 			foreach(Touch touch in Input.touches)
 			 if(touch.phase == TouchPhase.Began)
-			  if(((GUIElement)this.guiTexture).HitTest(touch.position))
+			  if(this.guiTexture.HitTest(touch.position))
 			  {
 				MainOptions.SetActiveRecursively(true);
 				MainOverlay.active = true;

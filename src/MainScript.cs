@@ -109,9 +109,9 @@ public class MainScript : MonoBehaviour {
     public System.Collections.IEnumerator DelayedGraphicsAdjust(float waitTime) {
         yield return new WaitForSeconds(waitTime);
         print("DelayedGraphicsAdjust");
-        // Averages the per-frame rates gathered by Update while cacl was true. If no frame ran
-        // before the wait ended, fps_updates is zero and the float division gives NaN, which fails
-        // the >= 20 test and so lowers quality.
+        // Averages the per-frame rates gathered by Update while samplingFrameRate was true. If no
+        // frame ran before the wait ended, fps_updates is zero and the float division gives NaN,
+        // which fails the >= 20 test and so lowers quality.
         print("avg fps = " + (avg_f_fps / fps_updates));
         // Only a single step down is taken per call: Simple drops to Fast, Fast drops to Fastest,
         // and any other level is left as it is.
@@ -127,10 +127,10 @@ public class MainScript : MonoBehaviour {
         }
         // Stops the sampling in Update, so the average covers only the frames up to the end of
         // this wait.
-        cacl = false;
+        samplingFrameRate = false;
     }
 
-    bool cacl = true;
+    bool samplingFrameRate = true;
     float m_fps;
     float avg_f_fps;
     float fps_updates;
@@ -141,11 +141,11 @@ public class MainScript : MonoBehaviour {
     public GameObject SceneryPrefab;
 
     /// <summary>
-    /// Each frame, samples the frame rate while cacl is set, and recentres the sea under the jet
-    /// once it moves far enough from where the sea was last placed.
+    /// Each frame, samples the frame rate while samplingFrameRate is set, and recentres the sea
+    /// under the jet once it moves far enough from where the sea was last placed.
     /// </summary>
     public void Update() {
-        if (cacl) {
+        if (samplingFrameRate) {
             // One over deltaTime is the instantaneous frame rate; a frame of 0.04 seconds counts
             // as 25 fps.
             m_fps = 1 / Time.deltaTime;

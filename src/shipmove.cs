@@ -21,6 +21,6 @@ public class shipmove : MonoBehaviour
     {
         if (MainScript.paused)
             return;
-        ((Component)this).transform.Translate(direction * speed * Time.deltaTime, Space.Self);
+        transform.Translate(direction * speed * Time.deltaTime, Space.Self);
     }
 }

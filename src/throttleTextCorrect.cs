@@ -10,10 +10,10 @@ public class throttleTextCorrect : MonoBehaviour
         // at start.
         if (Screen.width <= 480)
         {
-            Vector2 tempVar = new Vector2();
-            tempVar.x = ((Component)this).guiText.pixelOffset.x - 6;
-            tempVar.y = ((Component)this).guiText.pixelOffset.y - 70;
-            ((Component)this).guiText.pixelOffset = tempVar;
+            Vector2 offset = new Vector2();
+            offset.x = guiText.pixelOffset.x - 6;
+            offset.y = guiText.pixelOffset.y - 70;
+            guiText.pixelOffset = offset;
         }
     }
 }
