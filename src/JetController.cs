@@ -550,7 +550,7 @@ public class JetController : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Replay(float waitTime)
 	{
-		AudioSource waiting = default(AudioSource);
+		AudioSource waiting;
 		yield return new WaitForSeconds(waitTime);
 		MainScript mainScript = (MainScript)GameObject.Find("LoadScene").GetComponent("MainScript");
 		mainScript.disablePause = true;
@@ -823,7 +823,7 @@ public class JetController : MonoBehaviour
 
 	public static void CalibrateAccelerometer()
 	{
-		Vector3 calibration = default(Vector3);
+		Vector3 calibration;
 		if (PlayerPrefs.GetFloat("tiltxcalibration") == 0f && PlayerPrefs.GetFloat("tiltycalibration") == 0f && PlayerPrefs.GetFloat("tiltzcalibration") == 0f)
 		{
 			calibration = new Vector3(0f, 0f, 0f);
@@ -1070,7 +1070,7 @@ public class JetController : MonoBehaviour
 				}
 				rigidbody.AddRelativeForce(0f, lift, (thrust * jetconfig.kMaxThrust - drag) * Time.deltaTime, ForceMode.Acceleration);
 			}
-			float tiltSensitivity = default(float);
+			float tiltSensitivity;
 			// Sensitivity values outside 0 to 2 fall back to the same gain as 0.
 			switch (JetController.sensitivity)
 			{
